@@ -4,7 +4,6 @@ using System;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UnityEngine.Advertisements;
 
 public class BasketballGameScript : MonoBehaviour
 {

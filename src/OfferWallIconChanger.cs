@@ -5,7 +5,6 @@
  * currentIconNumber, and it is never reset, so cycling resumes from the stored position after a
  * disable and enable.
  */
-using Assets.Scripts;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

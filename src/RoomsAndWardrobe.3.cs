@@ -1,8 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using RoomsAndWardrobeInit;
-using UnityEngine.Advertisements;
+using static RoomsAndWardrobeInit;
 
 
 

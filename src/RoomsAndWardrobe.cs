@@ -3,6 +3,188 @@ using UnityEngine.UI;
 
 public partial class RoomsAndWardrobe : MonoBehaviour 
 {
+	public static RoomsAndWardrobe Instance
+	{
+		get
+		{
+			if (RoomsAndWardrobe.instance == null)
+			{
+				RoomsAndWardrobe.instance = (FindObjectOfType(typeof(RoomsAndWardrobe)) as RoomsAndWardrobe);
+			}
+			return RoomsAndWardrobe.instance;
+		}
+	}
+
+	private static RoomsAndWardrobe instance;
+
+	public Transform LivingRoom;
+
+	public Transform Kitchen;
+
+	public Transform Fitness;
+
+	public Transform Bedroom;
+
+	public SkinnedMeshRenderer pet;
+
+	public Material skin;
+
+	public Renderer eyes;
+
+	public Transform head;
+
+	public Transform parrotSlot;
+
+	public Transform selected_LivingRoom;
+
+	public Transform selected_Kitchen;
+
+	public Transform selected_Fitness;
+
+	public Transform selected_Bedroom;
+
+	public Transform selected_Wardrobe;
+
+	public Transform references;
+
+	public Transform icon1;
+
+	public Transform icon2;
+
+	public Transform icon3;
+
+	public Text name1;
+
+	public Text name2;
+
+	public Text name3;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> livingRoomChairs;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> livingRoomCarpets;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> livingRoomWallAccessories;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> livingRoomWallPatterns;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> livingRoomTV;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> kitchenFoodTrays;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> kitchenFridges;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> kitchenTableCloth;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> kitchenWallPatterns;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> fitnessEquipment;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> fitnessWeights;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> fitnessWallPatterns;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> bedroomLamps;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> bedroomShelves;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> bedroomBedSheets;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem> bedroomWallPatterns;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem> headItems;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem> eyesItems;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem> skinItems;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem> clothesItems;
+
+	public System.Collections.Generic.List<RoomsAndWardrobeInit.Parrot> parrots;
+
+	[HideInInspector]
+	public int activeIndex_LivingRoomChairs;
+
+	[HideInInspector]
+	public int activeIndex_LivingRoomCarpets;
+
+	[HideInInspector]
+	public int activeIndex_LivingRoomWallAccessories;
+
+	[HideInInspector]
+	public int activeIndex_LivingRoomWallPatterns;
+
+	[HideInInspector]
+	public int activeIndex_LivingRoomTV;
+
+	[HideInInspector]
+	public int activeIndex_KitchenFoodTrays;
+
+	[HideInInspector]
+	public int activeIndex_KitchenFridge;
+
+	[HideInInspector]
+	public int activeIndex_KitchenTableCloth;
+
+	[HideInInspector]
+	public int activeIndex_KitchenWallPatterns;
+
+	[HideInInspector]
+	public int activeIndex_FitnessEquipment;
+
+	[HideInInspector]
+	public int activeIndex_FitnessWeights;
+
+	[HideInInspector]
+	public int activeIndex_FitnessWallPatterns;
+
+	[HideInInspector]
+	public int activeIndex_BedroomLamps;
+
+	[HideInInspector]
+	public int activeIndex_BedroomShelves;
+
+	[HideInInspector]
+	public int activeIndex_BedroomBedSheets;
+
+	[HideInInspector]
+	public int activeIndex_BedroomWallPatterns;
+
+	[HideInInspector]
+	public int activeIndex_WardrobeEyes;
+
+	[HideInInspector]
+	public int activeIndex_WardrobeSkin;
+
+	[HideInInspector]
+	public Category shopItemCategory;
+
+	[HideInInspector]
+	public int tempIndex;
+
+	[HideInInspector]
+	public Transform activeRoomInterface;
+
+	[HideInInspector]
+	public GameObject tempHeadObject;
+
+	[HideInInspector]
+	public GameObject tempParrotObject;
+
+	[HideInInspector]
+	public GameObject tempWeightMesh;
+
+	[HideInInspector]
+	public bool buyingLockedItem;
+
+	[HideInInspector]
+	public bool earCovered;
+
+	[HideInInspector]
+	public bool parrotON;
+
+	[HideInInspector]
+	public string boughtItemForAnalytics;
+
 	void CheckForBoughtItems()
 	{
 		RoomsAndWardrobeInit.RoomItem ri;

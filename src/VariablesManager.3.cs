@@ -1,10 +1,7 @@
-using EasyMobile;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.UI;
 
 public partial class VariablesManager : MonoBehaviour {

@@ -1,4 +1,3 @@
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using System;
 using System.Collections;
@@ -7,8 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.Advertisements;
-using UnityEngine.Networking;
 
 public partial class VariablesManager : MonoBehaviour
 {

@@ -5,6 +5,222 @@ using UnityEngine.UI;
 
 public partial class VariablesManager : MonoBehaviour
 {
+	public static VariablesManager Instance
+	{
+		get
+		{
+			if (VariablesManager.instance == null)
+			{
+				VariablesManager.instance = (FindObjectOfType(typeof(VariablesManager)) as VariablesManager);
+			}
+			return VariablesManager.instance;
+		}
+	}
+
+	private static VariablesManager instance;
+
+	public Transform transformCamera;
+
+	public Transform pet;
+
+	public Transform petShadow;
+
+	public Transform livingRoom;
+
+	public Transform kitchen;
+
+	public GameObject activeParrot;
+
+	public GameObject parrotStand;
+
+	public GameObject sleepParticle;
+
+	public RectTransform selector;
+
+	public RectTransform tutorialHandHolder;
+
+	public Image btn_RecRoom;
+
+	public Image fillHappiness;
+
+	public Image fillHunger;
+
+	public Image fillFitness;
+
+	public Image fillSleepiness;
+
+	public Text percentHappiness;
+
+	public Text percentHunger;
+
+	public Text percentFitness;
+
+	public Text percentSleepiness;
+
+	public Image expFill;
+
+	public Text expText;
+
+	public float happinessDropRate;
+
+	public float hungerDropRate;
+
+	public float fitnessDropRate;
+
+	public float sleepinessDropRate;
+
+	public float happinessFillRate;
+
+	public float happinessFillRateInMiniGame;
+
+	public float hungerFillRate;
+
+	public float fitnessFillRate;
+
+	public float sleepinessFillRate;
+
+	public Vector3 cameraNeutralPosition;
+
+	public Vector3 cameraPositionLivingRoom;
+
+	public Vector3 cameraPositionKitchen;
+
+	public Vector3 cameraPositionFitness;
+
+	public Vector3 cameraPositionBedroom;
+
+	public Vector3 cameraPositionWardrobe;
+
+	public Vector3 cameraPositionParrot;
+
+	public Vector3 cameraPositionRecordingRoom;
+
+	public Vector3 petPositionLivingRoom;
+
+	public Vector3 petPositionKitchen;
+
+	public Vector3 petPositionFitness;
+
+	public Vector3 petPositionBedroom;
+
+	public Vector3 petPositionWardrobe;
+
+	public Vector3 petPositionRecordingRoom;
+
+	public Vector3 petPositionThreadmill;
+
+	public Vector3 petShadowLocalPosition;
+
+	public Vector3 petShadowLocalPositionThreadmill;
+
+	public Vector3 neckPositionLivingRoom;
+
+	public Vector3 neckPositionKitchen;
+
+	public Vector3 neckPositionFitness;
+
+	public Vector3 neckPositionBedroom;
+
+	public Vector3 neckPositionWardrobe;
+
+	public Vector3 parrotPositionLivingRoom;
+
+	public Vector3 parrotPositionKitchen;
+
+	public Vector3 parrotPositionFitness;
+
+	public Vector3 parrotPositionBedroom;
+
+	public Vector3 parrotStandPositionLivingRoom;
+
+	public Vector3 parrotStandPositionFitness;
+
+	[HideInInspector]
+	public location currentLocationForEscapeButton;
+
+	[HideInInspector]
+	public location previousLocationForEscapeButton;
+
+	[HideInInspector]
+	public Text moneyText;
+
+	[HideInInspector]
+	public Transform gestureScreen;
+
+	[HideInInspector]
+	public TouchScreenKeyboard keyboard;
+
+	[HideInInspector]
+	public int tutorialFinished;
+
+	[HideInInspector]
+	public bool wardrobeEntered;
+
+	[HideInInspector]
+	public bool recordingRoomOpened;
+
+	[HideInInspector]
+	public bool doNotEnterTheRoom;
+
+	[HideInInspector]
+	public bool shopCategoryButtonClicked;
+
+	[HideInInspector]
+	public bool messageShown;
+
+	[HideInInspector]
+	public bool parrotNoSounds;
+
+	[HideInInspector]
+	public bool atLeastOneParrotBought;
+
+	[HideInInspector]
+	public bool unlockedItemOpened;
+
+	[HideInInspector]
+	public bool enteredMiniGame;
+
+	[HideInInspector]
+	public string openMiniGameName;
+
+	[HideInInspector]
+	public string miniGameNameForAnalytics;
+
+	[HideInInspector]
+	public bool stopHappinessDrop;
+
+	[HideInInspector]
+	public bool stopHungerDrop;
+
+	[HideInInspector]
+	public bool stopFitnessDrop;
+
+	[HideInInspector]
+	public bool stopSleepinessDrop;
+
+	[HideInInspector]
+	public bool satietyActive;
+
+	[HideInInspector]
+	public bool insomniaActive;
+
+	[HideInInspector]
+	public bool resumeOpened;
+
+	[HideInInspector]
+	public string currentDateTimeString;
+
+	[HideInInspector]
+	public string previousDateTimeString;
+
+	public void ClosePopup(string popupName)
+	{
+	}
+
+	public void EnableDisableGestureBlocker(bool enable)
+	{
+		transformCamera.Find("GestureBlocker").gameObject.SetActive(enable);
+	}
    
     public void ShowNoVideoAvailable()
     {

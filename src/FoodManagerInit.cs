@@ -1,0 +1,10 @@
+using System;
+
+public class FoodManagerInit
+{
+	[Serializable]
+	public struct Food
+	{
+		public int quantity;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MenuManager : MonoBehaviour
+{
+	public GameObject[] disabledObjects;
+
+	public void ShowPopUpMenu(GameObject menu)
+	{
+	}
+
+	public void ClosePopUpMenu(GameObject menu)
+	{
+	}
+}

@@ -22,7 +22,9 @@ public static class Player
 
 	public static string Do(string line)
 	{
-		string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		// Words are split at spaces; a path with spaces is written in double quotes ("Main Camera").
+		string[] p = System.Text.RegularExpressions.Regex.Matches(line.Trim(), "\"([^\"]*)\"|(\\S+)").Cast<System.Text.RegularExpressions.Match>()
+			.Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
 		if (p.Length == 0 || p[0].StartsWith("#")) return "";
 		try
 		{
@@ -31,10 +33,10 @@ public static class Player
 				case "wait": EngineLoop.Run(F(p[1])); return "";
 				case "load": EngineLoop.LoadScene(p[1]); return "";
 				case "call": return Call(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null);
-				case "send": return Send(p[1], p[2], p.Length > 3 ? p[3] : null);
+				case "send": return Send(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null);
 				case "move": Find(p[1]).transform.position = new Vector3(F(p[2]), F(p[3]), p.Length > 4 ? F(p[4]) : Find(p[1]).transform.position.z); return "";
-				case "down": Input.Press(0, new Vector3(F(p[1]), F(p[2]), 0f)); EngineLoop.Frame(); return "";
-				case "up": Input.Release(0, new Vector3(F(p[1]), F(p[2]), 0f)); EngineLoop.Frame(); return "";
+				case "down": Touch(p); Input.Press(0, new Vector3(F(p[1]), F(p[2]), 0f)); EngineLoop.Frame(); Physics.touched = null; return "";
+				case "up": Touch(p); Input.Release(0, new Vector3(F(p[1]), F(p[2]), 0f)); EngineLoop.Frame(); Physics.touched = null; return "";
 				case "key": Input.Key((KeyCode)Enum.Parse(typeof(KeyCode), p[1])); EngineLoop.Frame(); return "";
 				case "type": return Type(p.Length > 1 ? line.Trim().Substring(5) : null);
 				case "pause": EngineLoop.Pause(true); return "";
@@ -50,6 +52,12 @@ public static class Player
 			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			return "error: " + e.GetType().Name + ": " + e.Message;
 		}
+	}
+
+	/// <summary>A touch on an object (down/up X Y Path): the engine's ray hits that object's collider.</summary>
+	private static void Touch(string[] p)
+	{
+		Physics.touched = p.Length > 3 ? Find(p[3]).GetComponent<Collider>() : null;
 	}
 
 	private static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -122,7 +130,7 @@ public static class Player
 			return "";
 		}
 		object[] args = new object[0];
-		if (message.Contains("Collision2D")) args = new object[] { new Collision2D(Find(other)) };
+		if (message.StartsWith("OnCollision")) args = new object[] { new Collision2D(Find(other)) };
 		else if (message.Contains("Trigger")) args = new object[] { Find(other).GetComponent<Collider2D>() ?? Find(other).AddComponent<BoxCollider2D>() };
 		else if (other != null) args = new object[] { other };
 		return EngineLoop.Send(go, message, args) ? "" : "no receiver of " + message + " on " + path;
@@ -149,6 +157,7 @@ public static class Player
 			if (c is Text t) b.Append(" text=\"").Append(t.text).Append('"');
 			else if (c is Image i) b.Append(" image").Append(i.enabled ? "" : "(off)").Append(" fill=").Append(i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture))
 				.Append(i.sprite != null ? " sprite=" + i.sprite.name : "").Append(i.color != Color.white ? " color=" + i.color : "");
+			else if (c is RawImage r) b.Append(" texture=").Append(r.texture != null ? r.texture.name : "none");
 			else if (c is SpriteRenderer s) b.Append(" sprite=").Append(s.sprite != null ? s.sprite.name : "none").Append(s.enabled ? "" : "(off)");
 			else if (c is Animator a) b.Append(" animator state=").Append(a.currentState).Append(a.Describe());
 			else if (c is Button bt) b.Append(bt.interactable ? " button" : " button(off)");

@@ -158,7 +158,7 @@ public class BuildTheTowerScript : MonoBehaviour
         {
             for (int i = 0; i < cloudCountBig; i++)
             {
-                int prefabSelectorBig = Random.Range(0, cloudCountBig);
+                int prefabSelectorBig = Random.Range(0, cloudBigPrefabs.Length);
 
                 GameObject cloudTempBig = Instantiate(cloudBigPrefabs[prefabSelectorBig], bigCloudPosition, Quaternion.identity);
                 cloudTempBig.transform.SetParent(GameObject.Find("Ground").transform, true);
@@ -172,7 +172,7 @@ public class BuildTheTowerScript : MonoBehaviour
         {
             for (int i = 0; i < cloudCountSmall; i++)
             {
-                int prefabSelectorSmall = Random.Range(0, cloudCountSmall);
+                int prefabSelectorSmall = Random.Range(0, cloudSmallPrefabs.Length);
                 Debug.Log("Cloud small count: " + cloudCountSmall + ", prefab selector small: " + prefabSelectorSmall + ", cloud small prefabs: " + cloudSmallPrefabs.Length);
                 GameObject cloudTempSmall = Instantiate(cloudSmallPrefabs[prefabSelectorSmall], smallCloudPosition, Quaternion.identity);
                 cloudTempSmall.transform.SetParent(GameObject.Find("Ground").transform, true);

@@ -44,7 +44,7 @@ public class FeedThePenguinScript : MonoBehaviour
         CanvasInPenguins.Instance.CheckHighscore("FeedTheAnimal_Highscore");
         timerLifeBg = GameObject.Find("TimerLifeBg").transform;
         timerLifeBg.Find("NumberPlusMinusHolder/+2").GetComponent<Text>().text = "+" + timeToAdd;
-        timerLifeBg.Find("NumberPlusMinusHolder/-2").GetComponent<Text>().text = "-" + timeToAdd;
+        timerLifeBg.Find("NumberPlusMinusHolder/-2").GetComponent<Text>().text = "-" + timeToRemove;
 
         progressBar = GameObject.Find("TimerBarr").GetComponent<Image>();
         reduceTimeRatio = 1f / timeRemaining;
@@ -83,8 +83,8 @@ public class FeedThePenguinScript : MonoBehaviour
     void CreateFood(int number)
     {
         // The initial six foods sit at x 3.7 to 27.2, spaced 4.7 apart; a single replacement is
-        // placed at 30.9.
-        float startXPos = number == 1 ? 30.9f : 3.7f;
+        // placed at 31.9, one 4.7 step past the last initial food.
+        float startXPos = number == 1 ? 31.9f : 3.7f;
 
         for (int i = 0; i < number; i++)
         {

@@ -25,7 +25,7 @@ public class Gestures : MonoBehaviour
 	public GameObject gymWeightIcon;
 
 	[HideInInspector]
-	public bool gesturesEnabled;
+	public bool gesturesEnabled = true;
 
 	[HideInInspector]
 	public bool petFollowControls;
@@ -48,8 +48,164 @@ public class Gestures : MonoBehaviour
 	[HideInInspector]
 	public bool startedRunningRegular;
 
+	private bool stroking;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Update()
+	{
+		// While the pet stands idle, it is checked every few seconds for a need to ask for.
+		if (animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Idle") || animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Sad"))
+		{
+			if (!VariablesManager.Instance.IsInvoking("CheckForConditionsWithDelay"))
+			{
+				VariablesManager.Instance.CheckConditions();
+			}
+		}
+
+		RaycastHit hit;
+		if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.enabled)
+		{
+			Touched(hit.collider.gameObject);
+		}
+
+		if (Input.GetMouseButtonUp(0))
+		{
+			NoTickle();
+		}
+	}
+
+	void Touched(GameObject touched)
+	{
+		if (touched == gameObject)
+		{
+			StrokePet();
+		}
+		else if (touched == gymWeightIcon)
+		{
+			LiftWeights();
+		}
+		else if (touched.transform == gymWeightIcon.transform.parent.parent.Find("Threadmill_back"))
+		{
+			RunOnThreadmill();
+		}
+		else if (touched.name == "Lamp")
+		{
+			VariablesManager.Instance.RegulateLight();
+		}
+	}
+
+	// Stroking the pet fills happiness while the finger stays on it.
+	void StrokePet()
+	{
+		if (!gesturesEnabled)
+			return;
+
+		if (VariablesManager.Instance.tutorialFinished < 1)
+		{
+			if (VariablesManager.Instance.happiness == 20)
+			{
+				gesturesEnabled = false;
+				VariablesManager.Instance.StartCoroutine(VariablesManager.Instance.IncreaseHappinessFullTutorial());
+			}
+			return;
+		}
+
+		stroking = true;
+		animator.Play("Cuddle");
+		VariablesManager.Instance.FillHappiness();
+	}
+
+	// The pet takes the dumbbell and starts lifting.
+	void LiftWeights()
+	{
+		if (runOnThreadmill != 0 || gymWeight.activeSelf)
+			return;
+
+		gesturesEnabled = false;
+		cooldownFitness = 1;
+		gymWeightIcon.SetActive(false);
+		gymWeight.SetActive(true);
+		animator.Play("LiftingWeights");
+		Invoke("BeginLiftingWeights", 0.5f);
+	}
+
+	void BeginLiftingWeights()
+	{
+		SoundManager.Instance.Play_LiftingWeights();
+
+		if (VariablesManager.Instance.tutorialFinished < 1)
+		{
+			VariablesManager.Instance.StartCoroutine(VariablesManager.Instance.WeightsTutorial(25));
+		}
+		else
+		{
+			VariablesManager.Instance.FillFitness();
+		}
+	}
+
+	// The pet runs on the treadmill, one speed level more a tap (up to 3).
+	void RunOnThreadmill()
+	{
+		if (runOnThreadmill == 3)
+			return;
+
+		if (gymWeight.activeSelf)
+		{
+			gymWeight.SetActive(false);
+			gymWeightIcon.SetActive(true);
+			SoundManager.Instance.Stop_LiftingWeights();
+		}
+
+		gesturesEnabled = false;
+		cooldownFitness = 1;
+		runOnThreadmill++;
+		animator.SetInteger("ThreadmillLevel", runOnThreadmill);
+		VariablesManager.Instance.PositionPetAndShadowOnThreadmill();
+		Invoke("BeginRunOnThreadmill", 0.5f);
+	}
+
+	void BeginRunOnThreadmill()
+	{
+		SoundManager.Instance.Stop_ThreadmillLevel1();
+		SoundManager.Instance.Stop_ThreadmillLevel2();
+		SoundManager.Instance.Stop_ThreadmillLevel3();
+
+		switch (runOnThreadmill)
+		{
+			case 1:
+				SoundManager.Instance.Play_ThreadmillLevel1();
+				break;
+			case 2:
+				SoundManager.Instance.Play_ThreadmillLevel2();
+				break;
+			case 3:
+				SoundManager.Instance.Play_ThreadmillLevel3();
+				break;
+		}
+
+		if (VariablesManager.Instance.tutorialFinished < 1)
+		{
+			VariablesManager.Instance.StartCoroutine(VariablesManager.Instance.IncreaseFitnessFullTutorial(25 + runOnThreadmill * 25));
+		}
+		else if (!startedRunningRegular)
+		{
+			startedRunningRegular = true;
+			VariablesManager.Instance.FillFitness();
+		}
+	}
+
 	public void ShowNeedMessage(int need)
 	{
+		Transform message = transform.Find("MessageHolder/AnimationHolder");
+		message.localScale = Vector3.one;
+		message.Find("Food").gameObject.SetActive(need == 1);
+		message.Find("Fitness").gameObject.SetActive(need == 2);
+		message.GetComponent<Animator>().Play("CloudMessageArrival");
+		VariablesManager.Instance.messageShown = true;
 	}
 
 	public void ReturnFoodInstant()
@@ -58,21 +214,63 @@ public class Gestures : MonoBehaviour
 
 	public void NoTickle()
 	{
+		if (stroking)
+		{
+			stroking = false;
+			animator.Play("Idle");
+			VariablesManager.Instance.StopFillHappiness();
+		}
 	}
 
 	public void CheckAndDisableBall()
 	{
 	}
 
+	// Exercise over: the dumbbell back on its place, the pet off the treadmill, fitness drops again.
 	public void DefaultGymPosition()
 	{
+		CancelBeginLiftingWeights();
+		CancelBeginRunOnThreadmill();
+
+		if (runOnThreadmill != 0)
+		{
+			runOnThreadmill = 0;
+			startedRunningRegular = false;
+			animator.SetInteger("ThreadmillLevel", runOnThreadmill);
+			SoundManager.Instance.Stop_ThreadmillLevel1();
+			SoundManager.Instance.Stop_ThreadmillLevel2();
+			SoundManager.Instance.Stop_ThreadmillLevel3();
+			VariablesManager.Instance.PositionPetAndShadowOffThreadmill();
+		}
+
+		if (gymWeight.activeSelf)
+		{
+			gymWeight.SetActive(false);
+			gymWeightIcon.SetActive(true);
+			SoundManager.Instance.Stop_LiftingWeights();
+		}
+
+		animator.Play("Idle");
+		cooldownFitness = 0;
+
+		if (VariablesManager.Instance.stopFitnessDrop)
+		{
+			VariablesManager.Instance.StopFillFitness();
+		}
+
+		if (VariablesManager.Instance.tutorialFinished >= 1)
+		{
+			gesturesEnabled = true;
+		}
 	}
 
 	public void CancelBeginLiftingWeights()
 	{
+		CancelInvoke("BeginLiftingWeights");
 	}
 
 	public void CancelBeginRunOnThreadmill()
 	{
+		CancelInvoke("BeginRunOnThreadmill");
 	}
 }

@@ -7,5 +7,17 @@ public class GetCoins : MonoBehaviour
 
 	public void CloseGetCoins()
 	{
+		SoundManager.Instance.Play_ButtonClick4();
+
+		VariablesManager.Instance.moneyText = lastMoneyObj;
+		VariablesManager.Instance.moneyText.text = VariablesManager.money.ToString();
+		VariablesManager.Instance.currentLocationForEscapeButton = VariablesManager.Instance.previousLocationForEscapeButton;
+
+		if (VariablesManager.Instance.currentLocationForEscapeButton == VariablesManager.location.Default)
+		{
+			VariablesManager.Instance.parrotNoSounds = false;
+		}
+
+		gameObject.SetActive(false);
 	}
 }

@@ -239,6 +239,7 @@ public class MiniGameManager : MonoBehaviour
 		Time.timeScale = 1f;
 		StopMeasureTime();
 		VariablesManager.money += MiniGameManager.money;
+		MiniGameManager.money = 0;
 		PlayerPrefs.SetInt("Kinta", VariablesManager.money);
 		PlayerPrefs.Save();
 		if (GlobalVariables.chosenMiniGameMusic == 1)

@@ -185,6 +185,51 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 	[HideInInspector]
 	public string boughtItemForAnalytics;
 
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Start()
+	{
+		//each visit of the main scene starts from the catalogue that the splash loaded
+		RoomsAndWardrobeInit catalogue = RoomsAndWardrobeInit.Instance;
+		livingRoomChairs = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.livingRoomChairs);
+		livingRoomCarpets = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.livingRoomCarpets);
+		livingRoomWallAccessories = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.livingRoomWallAccessories);
+		livingRoomWallPatterns = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.livingRoomWallPatterns);
+		livingRoomTV = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.livingRoomTV);
+		kitchenFoodTrays = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.kitchenFoodTrays);
+		kitchenFridges = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.kitchenFridges);
+		kitchenTableCloth = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.kitchenTableCloth);
+		kitchenWallPatterns = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.kitchenWallPatterns);
+		fitnessEquipment = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.fitnessEquipment);
+		fitnessWeights = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.fitnessWeights);
+		fitnessWallPatterns = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.fitnessWallPatterns);
+		bedroomLamps = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.bedroomLamps);
+		bedroomShelves = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.bedroomShelves);
+		bedroomBedSheets = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.bedroomBedSheets);
+		bedroomWallPatterns = new System.Collections.Generic.List<RoomsAndWardrobeInit.RoomItem>(catalogue.bedroomWallPatterns);
+		skinItems = new System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem>(catalogue.skinItems);
+		eyesItems = new System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem>(catalogue.eyesItems);
+		clothesItems = new System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem>(catalogue.clothesItems);
+		headItems = new System.Collections.Generic.List<RoomsAndWardrobeInit.WardrobeItem>(catalogue.headItems);
+		parrots = new System.Collections.Generic.List<RoomsAndWardrobeInit.Parrot>(catalogue.parrots);
+
+		CheckForBoughtItems();
+
+		for (int i = 0; i < parrots.Count; i++) {
+			if (parrots [i].purchased) {
+				VariablesManager.Instance.atLeastOneParrotBought = true;
+			}
+		}
+
+		//the first weights are in the scene already
+		tempWeightMesh = Gestures.Instance.gymWeight.transform.Find (fitnessWeights [0].weightMesh.name).gameObject;
+
+		SetInitialItems();
+	}
+
 	void CheckForBoughtItems()
 	{
 		RoomsAndWardrobeInit.RoomItem ri;

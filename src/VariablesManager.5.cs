@@ -29,6 +29,7 @@ public partial class VariablesManager : MonoBehaviour
 			}
 			else if(unlockedItemsSoFar < 3)
 			{
+				newLevelHolder.Find("AnimationHolder/Items/Item2").gameObject.SetActive(true);
 				newLevelHolder.Find("AnimationHolder/Items/Item3").gameObject.SetActive(false);
 			}
 			else if(unlockedItemsSoFar > 2)

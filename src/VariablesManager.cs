@@ -213,8 +213,82 @@ public partial class VariablesManager : MonoBehaviour
 	[HideInInspector]
 	public string previousDateTimeString;
 
+	private void Awake()
+	{
+		instance = this;
+
+		moneyText = transform.Find("ButtonShop/MoneyText").GetComponent<Text>();
+
+		money = PlayerPrefs.GetInt("Kinta", money);
+
+		if(PlayerPrefs.HasKey("AllForLevel"))
+		{
+			string[] allForLevel = PlayerPrefs.GetString("AllForLevel").Split('_');
+			level = int.Parse(allForLevel[0]);
+			currentExp = int.Parse(allForLevel[1]);
+			expNeeded = int.Parse(allForLevel[2]);
+		}
+
+		tutorialFinished = PlayerPrefs.GetInt("TutFinished", 0);
+		petName = PlayerPrefs.GetString("PetName", petName);
+		GlobalVariables.petName = petName;
+		SoundManager.soundOn = PlayerPrefs.GetInt("SoundOn", SoundManager.soundOn);
+		SoundManager.musicOn = PlayerPrefs.GetInt("MusicOn", SoundManager.musicOn);
+		GlobalVariables.allowNotifications = PlayerPrefs.GetInt("AllowNotif", GlobalVariables.allowNotifications);
+	}
+
+	private void Start()
+	{
+		moneyText.text = money.ToString();
+		expText.text = level.ToString();
+		expFill.fillAmount = (float)currentExp / expNeeded;
+		transform.Find("Settings/AnimationHolder/PopupBg/FieldName/NameText").GetComponent<Text>().text = petName;
+
+		SetHappinessValue(happiness);
+		SetHungerValue(hunger);
+		SetFitnessValue(fitness);
+		SetSleepinessValue(sleepiness);
+
+		ValuesForSettingsOnStartup();
+		CheckTimeRewardStatus();
+
+		if(tutorialFinished < 1)
+		{
+			PrepareSceneForTutorial();
+			return;
+		}
+
+		bool satietySaved = PlayerPrefs.HasKey("SatietyActive");
+		bool insomniaSaved = PlayerPrefs.HasKey("InsomniaActive");
+
+		CalculateDateAndSetVariables();
+
+		StartCoroutine("DecreaseHappiness");
+		StartCoroutine("DecreaseFitness");
+
+		if(!satietySaved)
+		{
+			StartCoroutine("DecreaseHunger");
+		}
+
+		if(lightON == 0)
+		{
+			if(!insomniaSaved)
+			{
+				FillSleepiness();
+			}
+		}
+		else if(!insomniaSaved)
+		{
+			StartCoroutine("DecreaseSleepiness");
+		}
+	}
+
 	public void ClosePopup(string popupName)
 	{
+		transform.Find("PopUps/" + popupName).gameObject.SetActive(false);
+		EnableDisableGestureBlocker(false);
+		SoundManager.Instance.Play_ButtonClick4();
 	}
 
 	public void EnableDisableGestureBlocker(bool enable)

@@ -18,6 +18,7 @@ public static partial class SceneTable
 		Obj("FakeLoading/FakeLoadingPopup/Background");
 		Obj("FakeLoading/FakeLoadingPopup/Logo");
 		Add<FakeLoading>("FakeLoading");
+		Add<CrossPromotion>("CrossPromotion");
 	}
 
 	static void _SplashScene()

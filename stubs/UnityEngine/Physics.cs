@@ -53,10 +53,16 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
+		/// <summary>The object under the player's touch this frame (set by the player's down/up with a path), as the engine's ray would find it.</summary>
+		public static Collider touched;
+
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
-			return false;
+			if (touched == null) return false;
+			hitInfo.collider = touched;
+			hitInfo.point = touched.transform.position;
+			return true;
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }

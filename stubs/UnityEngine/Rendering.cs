@@ -85,13 +85,15 @@ namespace UnityEngine
 			set { material = value; }
 		}
 
-		/// <summary>Centred on the position, as large as the world scale (a unit-sized sprite or mesh).</summary>
+		/// <summary>Centred on the position, as large as the world scale (a unit-sized sprite or mesh), turned with the rotation.</summary>
 		public Bounds bounds
 		{
 			get
 			{
 				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+				Quaternion r = transform.rotation;
+				Vector3 x = r * new Vector3(s.x, 0f, 0f), y = r * new Vector3(0f, s.y, 0f), z = r * new Vector3(0f, 0f, s.z);
+				return new Bounds(transform.position, new Vector3(Math.Abs(x.x) + Math.Abs(y.x) + Math.Abs(z.x), Math.Abs(x.y) + Math.Abs(y.y) + Math.Abs(z.y), Math.Abs(x.z) + Math.Abs(y.z) + Math.Abs(z.z)));
 			}
 		}
 

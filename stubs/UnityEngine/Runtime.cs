@@ -49,7 +49,9 @@ namespace UnityEngine
 			roots.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear(); timers.Clear(); pendingLoads.Clear();
 			toWake.Clear(); building = false;
 			loadRequest = null; time = unscaledTime = deltaTime = unscaledDeltaTime = 0f; frameCount = 0; sceneName = "";
-			Time.timeScale = 1f; quitRequested = false;
+			Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f; quitRequested = false;
+			Screen.orientation = ScreenOrientation.Portrait; Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			Physics2D.gravity = new Vector2(0f, -9.81f); TouchScreenKeyboard.current = null;
 			SceneManager.ClearHandlers();
 			Input.Clear();
 		}
@@ -139,6 +141,8 @@ namespace UnityEngine
 			List<Component> made = new List<Component>();
 			GameObject copy = CloneObject(original, map, made);
 			copy.name = original.name + "(Clone)";
+			// A prefab asset (an inactive root kept outside the scenes, as the player's scene table makes it) gives an active copy.
+			if (original.transform.parentValue == null && original.keepOnLoad && !original.activeSelfValue) copy.activeSelfValue = true;
 			copy.transform.SetParent(parent ?? original.transform.parentValue, false);
 			foreach (Component c in made) Remap(c, map);
 			foreach (Component c in made) c.OnCloned();

@@ -34,12 +34,21 @@ public static partial class SceneTable
 		return go;
 	}
 
-	/// <summary>A blank placeholder prefab: an inactive object outside the scene's view, as a prefab asset is.</summary>
+	/// <summary>A blank placeholder prefab: kept, as an asset is, under a hidden holder outside the scenes, so that it runs
+	/// nothing itself while its copies come out shown.</summary>
 	static GameObject Prefab(string name)
 	{
+		GameObject holder = null;
+		foreach (GameObject g in EngineLoop.AllObjects())
+			if (g.name == "Prefabs" && g.transform.parent == null && !g.activeSelf) holder = g;
+		if (holder == null)
+		{
+			holder = new GameObject("Prefabs");
+			holder.SetActive(false);
+			Object.DontDestroyOnLoad(holder);
+		}
 		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		Object.DontDestroyOnLoad(go);
+		go.transform.SetParent(holder.transform, false);
 		return go;
 	}
 

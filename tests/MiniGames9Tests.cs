@@ -106,7 +106,7 @@ public class MiniGames9Tests
 		Do("down 500 500", "wait 1.2");
 		GameObject[] row = game.currentBoxes.Where(b => b != null).ToArray();
 		for (int i = 0; i < row.Length; i++)
-			row[i].transform.position = new Vector3(row[i].transform.position.x, lost.Contains(i) ? on.transform.position.y - 0.5f : on.transform.position.y + 0.7f, 0f);
+			row[i].transform.position = new Vector3(row[i].transform.position.x, lost.Contains(i) ? on.transform.position.y - 0.5f : on.transform.position.y + 0.8f, 0f);
 		EngineLoop.Send(row[row.Length - 1], "OnCollisionEnter2D", new Collision2D(on));
 		Do("wait 0.1");
 	}
@@ -185,6 +185,9 @@ public class MiniGames9Tests
 		Assert.True(GameOverShown);
 		Assert.Equal(money + 1, PlayerPrefs.GetInt("Kinta"));
 		Assert.Equal(14, PlayerPrefs.GetInt("ClimbTheTower_Highscore"));
+		Do("down 500 500 PlayButton", "up 500 500 PlayButton", "wait 0.1");
+		Assert.Equal(-8.4f, Game.Find("Penguin").transform.position.y);
+		Assert.True(Game.Find("Canvas/TapScreenToStart").activeSelf);
 	}
 
 	[Fact]

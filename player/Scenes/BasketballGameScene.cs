@@ -13,7 +13,6 @@ public static partial class SceneTable
 
 		game.basketball = Obj("Basketball");
 		game.basketball.GetComponent<SpriteRenderer>().sprite = new Sprite("Basketball");
-		game.basketball.GetComponent<CircleCollider2D>();
 		game.basketball.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
 		game.basketball.AddComponent<BasketballScript>();
 		Obj("Basketball_Reference").GetComponent<SpriteRenderer>().sprite = new Sprite("Basketball");
@@ -21,14 +20,12 @@ public static partial class SceneTable
 		for (int i = 0; i < 10; i++)
 			Obj("BasketballPath/PathDot" + i).GetComponent<SpriteRenderer>().enabled = false;
 
-		foreach (string part in new[] { "HoopTriggerTop", "HoopTriggerBottom" })
-			Obj("Hoop/" + part).GetComponent<BoxCollider2D>().isTrigger = true;
 		GameObject netBack = Obj("Hoop/Basketball net back");
 		netBack.AddComponent<EdgeCollider2D>().isTrigger = true;
 		netBack.AddComponent<EdgeCollider2D>().isTrigger = true;
 		Obj("Hoop/Basketball net front").GetComponent<Animator>();
-		foreach (string part in new[] { "Hoop/HoopBack", "Hoop/HoopFront", "Hoop/HoopBackBoard", "LeftWall", "RightWall", "BottomWall" })
-			Obj(part).GetComponent<BoxCollider2D>();
+		foreach (string part in new[] { "Hoop/HoopTriggerTop", "Hoop/HoopTriggerBottom", "Hoop/HoopBack", "Hoop/HoopFront", "Hoop/HoopBackBoard", "LeftWall", "RightWall" })
+			Obj(part);
 		Obj("BottomWall").transform.position = new Vector3(0f, -5f, 0f);
 	}
 }

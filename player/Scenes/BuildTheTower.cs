@@ -18,8 +18,8 @@ public static partial class SceneTable
 		ground.transform.localScale = new Vector3(6f, 0.8f, 1f);
 		ground.GetComponent<SpriteRenderer>().sprite = new Sprite("GroundBoxes");
 		ground.GetComponent<BoxCollider2D>();
-		Obj("Ground/BoundLeft").GetComponent<BoxCollider2D>();
-		Obj("Ground/BoundRight").GetComponent<BoxCollider2D>();
+		Obj("Ground/BoundLeft");
+		Obj("Ground/BoundRight");
 
 		game.boxPrefabs = new GameObject[8];
 		for (int i = 0; i < 8; i++)

@@ -1,6 +1,6 @@
 // Scene table: climb the tower (ClimbTheTowerScript on a wider camera, the pet on the ground between the two walls,
 // the obstacle and diamond prefabs, the scrolling background, and the trigger under the camera that clears what
-// the climb leaves behind).
+// the climb leaves behind); the older frame's 3-D PlayButton (ButtonsScript) starts the game again.
 using UnityEngine;
 
 public static partial class SceneTable
@@ -10,12 +10,13 @@ public static partial class SceneTable
 		ClimbTheTowerScript game = MiniGameFrame<ClimbTheTowerScript>();
 		game.GetComponent<Camera>().orthographicSize = 9f;
 		Obj("Main Camera/DestroyWall").transform.localPosition = new Vector3(0f, -11f, 0f);
-		Add<WallScript>("Main Camera/DestroyWall").GetComponent<BoxCollider2D>().isTrigger = true;
+		Add<WallScript>("Main Camera/DestroyWall");
+		Obj("PlayButton").tag = "Button";
+		Obj("PlayButton").GetComponent<Collider>();
 
 		game.penguin = Obj("Penguin");
 		game.penguin.transform.position = new Vector3(0f, -8.4f, 0f);
 		game.penguin.GetComponent<Rigidbody2D>().isKinematic = true;
-		game.penguin.GetComponent<CircleCollider2D>();
 		Obj("Penguin/AnimatonHolder").GetComponent<Animator>().currentState = "StandIdle";
 		Hidden("Penguin/PenguinExplodeParticle");
 		game.penguin.AddComponent<ClimbTheTowerPenguinScript>();
@@ -27,7 +28,6 @@ public static partial class SceneTable
 			obstacle.tag = "Obstacle";
 			obstacle.transform.position = new Vector3(4f, 0f, 0f);
 			obstacle.GetComponent<SpriteRenderer>().sprite = new Sprite("Obstacle" + (i + 1));
-			obstacle.GetComponent<BoxCollider2D>().isTrigger = true;
 		}
 		game.diamondCollect = Prefab("DiamondCollect");
 		game.diamondCollect.tag = "Collectable";
@@ -36,12 +36,8 @@ public static partial class SceneTable
 
 		Obj("Ground");
 		Obj("BackgroundGround").transform.position = new Vector3(0f, -9f, 0f);
-		Obj("BackgroundGround").GetComponent<BoxCollider2D>();
-		foreach (string wall in new[] { "BackgroundWallLeft", "BackgroundWallRight" })
-		{
-			Obj(wall).transform.position = new Vector3(wall == "BackgroundWallLeft" ? -5f : 5f, 0f, 0f);
-			Obj(wall).GetComponent<BoxCollider2D>();
-		}
+		Obj("BackgroundWallLeft").transform.position = new Vector3(-5f, 0f, 0f);
+		Obj("BackgroundWallRight").transform.position = new Vector3(5f, 0f, 0f);
 		Add<ScrollingScript>("Background").isHorizontal = false;
 		for (int i = 0; i < 2; i++)
 		{

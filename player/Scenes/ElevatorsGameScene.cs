@@ -11,7 +11,6 @@ public static partial class SceneTable
 		game.player = Obj("Pet");
 		game.player.transform.position = new Vector3(-1.6f, 0.3f, 0f);
 		game.player.GetComponent<Rigidbody2D>().isKinematic = true;
-		game.player.GetComponent<CircleCollider2D>();
 		game.player.GetComponent<Animator>();
 		Obj("Pet/ParticleCollected").GetComponent<ParticleSystem>();
 		game.player.AddComponent<PlayerScript>();
@@ -27,8 +26,6 @@ public static partial class SceneTable
 
 		Obj("TopWall").transform.position = new Vector3(0f, 6f, 0f);
 		Obj("BottomWall").transform.position = new Vector3(0f, -6f, 0f);
-		foreach (string wall in new[] { "TopWall", "BottomWall" })
-			Obj(wall).GetComponent<BoxCollider2D>().isTrigger = true;
 	}
 
 	/// <summary>An elevator: the Blockade the pet hits, and the landing windows (LandingPart up to TopPart, and
@@ -39,11 +36,7 @@ public static partial class SceneTable
 		float[] heights = { 0.6f, 0f, -1.4f, -2f };
 		string[] parts = { "TopPart", "LandingPart", "TopPart2", "LandingPart2" };
 		for (int i = 0; i < parts.Length; i++)
-		{
-			Transform part = elevator.transform.Find("Movable/" + parts[i]);
-			part.localPosition = new Vector3(0f, heights[i], 0f);
-			part.GetComponent<BoxCollider2D>();
-		}
+			elevator.transform.Find("Movable/" + parts[i]).localPosition = new Vector3(0f, heights[i], 0f);
 		return elevator;
 	}
 }

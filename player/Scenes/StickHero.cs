@@ -13,13 +13,11 @@ public static partial class SceneTable
 		wall.transform.position = new Vector3(-2f, -4f, 0f);
 		wall.transform.localScale = new Vector3(1.6f, 6f, 1f);
 		wall.GetComponent<SpriteRenderer>().sprite = new Sprite("Wall");
-		wall.GetComponent<BoxCollider2D>();
 
 		game.wallPrefab = Prefab("Wall");
 		game.wallPrefab.transform.position = new Vector3(0f, -4f, 0f);
 		game.wallPrefab.transform.localScale = new Vector3(2f, 6f, 1f);
 		game.wallPrefab.GetComponent<SpriteRenderer>().sprite = new Sprite("Wall");
-		game.wallPrefab.GetComponent<BoxCollider2D>();
 
 		game.stick = Obj("Stick");
 		game.stick.transform.position = new Vector3(-1.25f, -1f, 0f);
@@ -29,7 +27,6 @@ public static partial class SceneTable
 		game.penguin = Obj("Penguin");
 		game.penguin.transform.position = new Vector3(-1.8f, -0.5f, 0f);
 		game.penguin.GetComponent<PolygonCollider2D>();
-		game.penguin.GetComponent<Rigidbody2D>().isKinematic = true;
 		Obj("Penguin/PetHolder").GetComponent<Animator>().currentState = "StickHeroPetIdle";
 		Obj("Penguin/PetHolder/AnimtionHolder/PetSideBody").GetComponent<SpriteRenderer>().sprite = new Sprite("PetSideBody");
 		Obj("Penguin/ParticleCollected").GetComponent<ParticleSystem>();
@@ -37,6 +34,5 @@ public static partial class SceneTable
 
 		Obj("CoinParticleHolder/AnimationHolder").GetComponent<Animator>();
 		Obj("GroundLevel").transform.position = new Vector3(0f, -6f, 0f);
-		Obj("GroundLevel").GetComponent<BoxCollider2D>().isTrigger = true;
 	}
 }

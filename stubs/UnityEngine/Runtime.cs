@@ -141,9 +141,7 @@ namespace UnityEngine
 			List<Component> made = new List<Component>();
 			GameObject copy = CloneObject(original, map, made);
 			copy.name = original.name + "(Clone)";
-			// A prefab asset (an inactive root kept outside the scenes, as the player's scene table makes it) gives an active copy.
-			if (original.transform.parentValue == null && original.keepOnLoad && !original.activeSelfValue) copy.activeSelfValue = true;
-			copy.transform.SetParent(parent ?? original.transform.parentValue, false);
+			copy.transform.SetParent(parent, false);
 			foreach (Component c in made) Remap(c, map);
 			foreach (Component c in made) c.OnCloned();
 			List<GameObject> tree = new List<GameObject>();

@@ -537,7 +537,7 @@ namespace UnityEngine
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal IEnumerator routine;
 		internal object waitFor;
-		internal float resumeAt;
+		internal double resumeAt;
 		internal bool realtime;
 		internal bool stopped;
 		internal bool done;

@@ -59,7 +59,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
-			if (touched == null) return false;
+			if (touched == null || !touched.enabled) return false;
 			hitInfo.collider = touched;
 			hitInfo.point = touched.transform.position;
 			return true;

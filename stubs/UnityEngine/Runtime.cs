@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		public static float frameStep = 0.02f;
 		/// <summary>Simulated seconds since the start (scaled).</summary>
-		public static float now { get { return time; } }
+		public static float now { get { return (float)time; } }
 		public static bool printLogs = Environment.GetEnvironmentVariable("PET_LOG") == "1";
 		/// <summary>Builds a scene by name (the player's scene table); false when the table has no such scene.</summary>
 		public static Func<string, bool> sceneBuilder;
@@ -28,10 +28,11 @@ namespace UnityEngine
 		internal static bool building;
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-		private static readonly List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>>();
+		private static readonly List<KeyValuePair<double, Action>> timers = new List<KeyValuePair<double, Action>>();
 		private static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
 		private static string loadRequest;
-		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime;
+		internal static double time, unscaledTime;
+		internal static float deltaTime, unscaledDeltaTime;
 		internal static int frameCount;
 		internal static string sceneName = "";
 
@@ -39,7 +40,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string method;
-			public float at;
+			public double at;
 			public float repeat;
 		}
 
@@ -48,7 +49,7 @@ namespace UnityEngine
 		{
 			roots.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear(); timers.Clear(); pendingLoads.Clear();
 			toWake.Clear(); building = false;
-			loadRequest = null; time = unscaledTime = deltaTime = unscaledDeltaTime = 0f; frameCount = 0; sceneName = "";
+			loadRequest = null; time = unscaledTime = 0.0; deltaTime = unscaledDeltaTime = 0f; frameCount = 0; sceneName = "";
 			Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f; quitRequested = false;
 			Screen.orientation = ScreenOrientation.Portrait; Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			Physics2D.gravity = new Vector2(0f, -9.81f); TouchScreenKeyboard.current = null;
@@ -275,7 +276,7 @@ namespace UnityEngine
 
 		public static void After(float delay, Action action)
 		{
-			timers.Add(new KeyValuePair<float, Action>(time + delay, action));
+			timers.Add(new KeyValuePair<double, Action>(time + delay, action));
 		}
 
 		private static void RunInvokes()
@@ -288,7 +289,7 @@ namespace UnityEngine
 				else invokes.Remove(i);
 				CallMessage(i.owner, i.method, new object[0]);
 			}
-			foreach (KeyValuePair<float, Action> t in timers.ToArray())
+			foreach (KeyValuePair<double, Action> t in timers.ToArray())
 				if (time >= t.Key) { timers.Remove(t); t.Value(); }
 		}
 
@@ -447,12 +448,12 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get { return EngineLoop.time; } }
+		public static float time { get { return (float)EngineLoop.time; } }
 		public static float deltaTime { get { return EngineLoop.deltaTime; } }
 		public static float unscaledDeltaTime { get { return EngineLoop.unscaledDeltaTime; } }
-		public static float unscaledTime { get { return EngineLoop.unscaledTime; } }
-		public static float realtimeSinceStartup { get { return EngineLoop.unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return EngineLoop.time; } }
+		public static float unscaledTime { get { return (float)EngineLoop.unscaledTime; } }
+		public static float realtimeSinceStartup { get { return (float)EngineLoop.unscaledTime; } }
+		public static float timeSinceLevelLoad { get { return (float)EngineLoop.time; } }
 		public static int frameCount { get { return EngineLoop.frameCount; } }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;

@@ -130,7 +130,7 @@ public static class Player
 			return "";
 		}
 		object[] args = new object[0];
-		if (message.StartsWith("OnCollision")) args = new object[] { new Collision2D(Find(other)) };
+		if (message.StartsWith("OnCollision")) args = new object[] { new Collision2D(Find(other), go) };
 		else if (message.Contains("Trigger")) args = new object[] { Find(other).GetComponent<Collider2D>() ?? Find(other).AddComponent<BoxCollider2D>() };
 		else if (other != null) args = new object[] { other };
 		return EngineLoop.Send(go, message, args) ? "" : "no receiver of " + message + " on " + path;

@@ -9,13 +9,8 @@ public static partial class SceneTable
 		FruitGameScript game = MiniGameFrame<FruitGameScript>();
 
 		GameObject monkey = Obj("Monkey");
-		monkey.transform.position = new Vector3(0f, 0f, 0f);
 		monkey.GetComponent<Rigidbody2D>().isKinematic = true;
 		monkey.GetComponent<BoxCollider2D>();
-		Obj("Monkey/AnimationHolder").GetComponent<Animator>();
-		Obj("Monkey/Shield");
-		Obj("Monkey/ParticleCollected").GetComponent<ParticleSystem>();
-		Obj("Monkey/ParticleExplosion").GetComponent<ParticleSystem>();
 		MonkeyScript monkeyScript = monkey.AddComponent<MonkeyScript>();
 		monkeyScript.BagHalfFull = Obj("Monkey/BagHalfFull").GetComponent<SpriteRenderer>();
 		monkeyScript.BagFull = Obj("Monkey/BagFull").GetComponent<SpriteRenderer>();
@@ -24,12 +19,9 @@ public static partial class SceneTable
 		GameObject basket = Obj("Basket");
 		basket.transform.position = new Vector3(0f, -4.5f, 0f);
 		basket.GetComponent<BoxCollider2D>();
-		Obj("Basket/ParticleCollected").GetComponent<ParticleSystem>();
 		Obj("Basket/FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled = false;
 		Obj("Basket/FruitBasketFull").GetComponent<SpriteRenderer>().enabled = false;
 		Obj("Fan").GetComponent<SpriteRenderer>().enabled = false;
-		Obj("Vine");
-		Obj("TopWall").transform.position = new Vector3(0f, 5.5f, 0f);
 		foreach (string wall in new[] { "LeftWall", "RightWall" })
 		{
 			Add<WallScript>(wall).GetComponent<BoxCollider2D>().isTrigger = true;

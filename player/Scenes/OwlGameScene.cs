@@ -1,4 +1,4 @@
-// Scene table: the owl jump ("Lion and Spikes"): OwlGameScript on the camera with the spikes above and below it, the
+// Scene table: the owl jump ("Lion and Spikes"): OwlGameScript on the camera with the spikes (TopWall) on it, the
 // pet with OwlScript on the first floor, the next floor (a trigger until the pet is above it) and the floor and coin
 // prefabs.
 using UnityEngine;
@@ -10,13 +10,10 @@ public static partial class SceneTable
 		OwlGameScript game = MiniGameFrame<OwlGameScript>();
 		GameObject cam = game.gameObject;
 		cam.transform.position = new Vector3(0f, 0f, -10f);
-		foreach (string wall in new[] { "TopWall", "BottomWall" })
-		{
-			Transform spikes = cam.transform.Find(wall);
-			spikes.localPosition = new Vector3(0f, wall == "TopWall" ? 4.5f : -5.5f, 10f);
-			spikes.localScale = new Vector3(6f, 0.5f, 1f);
-			spikes.GetComponent<BoxCollider2D>();
-		}
+		Transform spikes = cam.transform.Find("TopWall");
+		spikes.localPosition = new Vector3(0f, 4.5f, 10f);
+		spikes.localScale = new Vector3(6f, 0.5f, 1f);
+		spikes.GetComponent<BoxCollider2D>();
 
 		OwlFloor(Obj("Floor-0"), 0).transform.position = new Vector3(0f, -3f, 0f);
 		OwlFloor(Obj("Floor-1"), 1).transform.position = new Vector3(0f, 0.5f, 0f);
@@ -24,7 +21,6 @@ public static partial class SceneTable
 
 		GameObject owl = Obj("Owl");
 		Obj("Owl/AnimationHolder").GetComponent<Animator>().currentState = "OwlGamePetIdle";
-		Obj("Owl/ParticleCollected").GetComponent<ParticleSystem>();
 		owl.transform.position = new Vector3(0f, -2.25f, 0f);
 		owl.GetComponent<SpriteRenderer>().sprite = new Sprite("Owl");
 		owl.GetComponent<BoxCollider2D>();

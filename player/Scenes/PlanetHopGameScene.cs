@@ -23,8 +23,6 @@ public static partial class SceneTable
 		player.GetComponent<SpriteRenderer>().sprite = new Sprite("Player");
 		player.GetComponent<CircleCollider2D>();
 		player.GetComponent<Rigidbody2D>();
-		Obj("Player/PlayerInner/SmokeLanding").GetComponent<ParticleSystem>();
-		Obj("Player/PlayerInner/SmokeLanding/Smoke2").GetComponent<ParticleSystem>();
 		Obj("Player/PlanetDistance").transform.localPosition = new Vector3(0f, -0.4f, 0f);
 		game.player = player;
 		game.playerScript = player.AddComponent<PlanetHopPlayerScript>();

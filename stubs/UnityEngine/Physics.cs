@@ -173,12 +173,16 @@ namespace UnityEngine
 	// A collision with another object, as the player or a test delivers it to OnCollisionEnter2D.
 	public class Collision2D
 	{
-		public Collision2D(GameObject other)
+		public Collision2D(GameObject other) : this(other, null) { }
+
+		/// <summary>The collision of self with other; the contact lies halfway between the two (at other when self is not given).</summary>
+		public Collision2D(GameObject other, GameObject self)
 		{
 			gameObject = other;
 			transform = other.transform;
 			collider = other.GetComponent<Collider2D>();
-			contacts = new ContactPoint2D[] { new ContactPoint2D(other.transform.position) };
+			Vector3 at = self == null ? other.transform.position : (other.transform.position + self.transform.position) / 2f;
+			contacts = new ContactPoint2D[] { new ContactPoint2D(at) };
 		}
 
 		public GameObject gameObject { get; }

@@ -80,6 +80,7 @@ public class MiniGameTests
 	{
 		Game.Start("MemoryGame");
 		Game.Do("wait 0.6");
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.True(Game.Find("Canvas/PopUpTutorial").activeSelf);
 		Assert.True(Timer.instance.gamePaused);
 		Game.Do("call MiniGameManager CloseTutorial");

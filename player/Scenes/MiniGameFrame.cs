@@ -51,6 +51,7 @@ public static partial class SceneTable
 		Sounds(Add<SoundManagerMiniGames>("Canvas"));
 		Add<MiniGameManager>("Canvas");
 		Add<ButtonsScript>("Canvas");
+		Add<AspectChangeScript>("Canvas");
 		return cam;
 	}
 

@@ -2,9 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using System.Text;
-using System.Threading.Tasks;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
@@ -252,29 +250,15 @@ public class RewardsTests
 		Assert.False(Shown("Canvas/PopUps/PopUpInterstitial"));
 	}
 
-	/// <summary>A replacement cross-promotion server on 127.0.0.1 serving stubs/crosspromo, as stubs/crosspromo/server does.</summary>
-	static HttpListener Serve([CallerFilePath] string here = "")
+	/// <summary>The replacement cross-promotion server (stubs/crosspromo/server) on a free port of 127.0.0.1.</summary>
+	static HttpListener Serve()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		string folder = Path.Combine(Path.GetDirectoryName(here), "..", "stubs", "crosspromo");
-		HttpListener http = new HttpListener();
-		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		http.Start();
-		Task.Run(() =>
-		{
-			while (http.IsListening)
-			{
-				HttpListenerContext c;
-				try { c = http.GetContext(); } catch { return; }
-				string file = Path.Combine(folder, c.Request.Url.AbsolutePath.Replace("/content/CrossPromotionUnity/Android/", ""));
-				byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("ok");
-				c.Response.OutputStream.Write(body, 0, body.Length);
-				c.Response.Close();
-			}
-		});
+		HttpListener http;
+		PromoServer.Start(port, PromoServer.Folder(), false, out http);
 		WWW.promoServer = "http://127.0.0.1:" + port;
 		CrossPromotion.ListGamesOfferWall.Clear();
 		CrossPromotion.ListGamesInterstitial.Clear();

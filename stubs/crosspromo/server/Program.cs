@@ -8,30 +8,47 @@ using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading.Tasks;
 
 public static class PromoServer
 {
 	public static void Main(string[] args)
 	{
 		int port = args.Length > 0 ? int.Parse(args[0]) : 8099;
-		string folder = args.Length > 1 ? args[1] : Path.GetDirectoryName(Here());
-		HttpListener listener = new HttpListener();
-		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		listener.Start();
+		string folder = args.Length > 1 ? args[1] : Folder();
 		Console.WriteLine("Serving " + Path.GetFullPath(folder) + " on http://127.0.0.1:" + port + "/");
-		while (true)
-		{
-			HttpListenerContext context = listener.GetContext();
-			string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
-			string file = Match(folder, path);
-			byte[] body = file != null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("ok");
-			if (file == null && (path.Contains("/icons/") || path.Contains("/interstitial/"))) context.Response.StatusCode = 404;
-			context.Response.ContentType = file == null ? "text/plain" : file.EndsWith(".png") ? "image/png" : "text/xml";
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
-			Console.WriteLine(context.Response.StatusCode + " " + path);
-		}
+		Start(port, folder, true).Wait();
 	}
+
+	/// <summary>Serves the folder on 127.0.0.1:port until the listener is closed (the tests start it this way).</summary>
+	public static Task Start(int port, string folder, bool log, out HttpListener listener)
+	{
+		HttpListener http = new HttpListener();
+		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		http.Start();
+		listener = http;
+		return Task.Run(() =>
+		{
+			while (http.IsListening)
+			{
+				HttpListenerContext context;
+				try { context = http.GetContext(); } catch (HttpListenerException) { return; } catch (ObjectDisposedException) { return; }
+				string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
+				string file = Match(folder, path);
+				byte[] body = file != null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("ok");
+				if (file == null && (path.Contains("/icons/") || path.Contains("/interstitial/"))) context.Response.StatusCode = 404;
+				context.Response.ContentType = file == null ? "text/plain" : file.EndsWith(".png") ? "image/png" : "text/xml";
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+				if (log) Console.WriteLine(context.Response.StatusCode + " " + path);
+			}
+		});
+	}
+
+	private static Task Start(int port, string folder, bool log) { return Start(port, folder, log, out HttpListener unused); }
+
+	/// <summary>The folder served by default: stubs/crosspromo, the parent of this file's folder.</summary>
+	public static string Folder() { return Path.GetDirectoryName(Here()); }
 
 	/// <summary>The file under folder that ends the path, trying the path less its leading parts; null when none.</summary>
 	public static string Match(string folder, string path)

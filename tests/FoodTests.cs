@@ -10,21 +10,7 @@ public class FoodTests
 	/// <summary>A pet past its tutorial with these saved values ("Key=int" or "Key=text"), in the main scene after the launch.</summary>
 	static VariablesManager House(params string[] saved)
 	{
-		PlayerPrefs.path = Path.GetTempFileName();
-		PlayerPrefs.SetInt("TutFinished", 1);
-		PlayerPrefs.SetString("LastDate", DateTime.Now.ToString());
-		foreach (string s in new[] { "Happiness=100", "Hunger=100", "Fitness=100", "Sleepiness=100", "LightON=1", "LastActiveRoomID=1" }.Concat(saved))
-		{
-			string[] kv = s.Split('=');
-			int n;
-			if (int.TryParse(kv[1], out n)) PlayerPrefs.SetInt(kv[0], n);
-			else PlayerPrefs.SetString(kv[0], kv[1]);
-		}
-		PlayerPrefs.Save();
-		Game.Start(keepPrefs: true);
-		Game.Do("wait 5");
-		Assert.Equal("MainScene", Game.Scene);
-		return VariablesManager.Instance;
+		return Game.House(new[] { "LastDate=" + DateTime.Now, "Happiness=100", "Hunger=100", "Fitness=100", "Sleepiness=100", "LightON=1", "LastActiveRoomID=1" }.Concat(saved).ToArray());
 	}
 
 	// Saved food: tomato ×2, apple, carrot ×3, fries, energy potion, satiety potion (ids are category × 100 + index).

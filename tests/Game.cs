@@ -14,7 +14,7 @@ public static class Game
 	{
 		RestoreStatics();
 		if (!keepPrefs) PlayerPrefs.path = Path.GetTempFileName();
-		else PlayerPrefs.path = PlayerPrefs.path;
+		else PlayerPrefs.path = PlayerPrefs.path; // reads the saved file again, as a new process would
 		Random.InitState(12345);
 		Player.Start(scene);
 	}
@@ -32,6 +32,25 @@ public static class Game
 					if (!f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters) statics[f] = f.GetValue(null);
 		}
 		foreach (KeyValuePair<FieldInfo, object> kv in statics) kv.Key.SetValue(null, kv.Value);
+	}
+
+	/// <summary>A pet past its tutorial, with these saved values ("Key=int" or "Key=text"), in the main scene after the launch.</summary>
+	public static VariablesManager House(params string[] saved)
+	{
+		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.SetInt("TutFinished", 1);
+		foreach (string s in saved)
+		{
+			string[] kv = s.Split('=');
+			int n;
+			if (int.TryParse(kv[1], out n)) PlayerPrefs.SetInt(kv[0], n);
+			else PlayerPrefs.SetString(kv[0], kv[1]);
+		}
+		PlayerPrefs.Save();
+		Start(keepPrefs: true);
+		Do("wait 5");
+		Assert.Equal("MainScene", Scene);
+		return VariablesManager.Instance;
 	}
 
 	public static string Do(string command) { return Player.Do(command); }

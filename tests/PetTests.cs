@@ -8,25 +8,6 @@ using Xunit;
 
 public class PetTests
 {
-	/// <summary>A pet past its tutorial, with these saved values ("Key=int" or "Key=text"), in the main scene after the launch.</summary>
-	static VariablesManager House(params string[] saved)
-	{
-		PlayerPrefs.path = Path.GetTempFileName();
-		PlayerPrefs.SetInt("TutFinished", 1);
-		foreach (string s in saved)
-		{
-			string[] kv = s.Split('=');
-			int n;
-			if (int.TryParse(kv[1], out n)) PlayerPrefs.SetInt(kv[0], n);
-			else PlayerPrefs.SetString(kv[0], kv[1]);
-		}
-		PlayerPrefs.Save();
-		Game.Start(keepPrefs: true);
-		Game.Do("wait 5");
-		Assert.Equal("MainScene", Game.Scene);
-		return VariablesManager.Instance;
-	}
-
 	/// <summary>Saved needs as a pause a moment ago left them (hours earlier when ago is given).</summary>
 	static string[] Needs(int happiness, int hunger, int fitness, int sleepiness, double ago = 0, int light = 1)
 	{
@@ -45,7 +26,7 @@ public class PetTests
 	[Fact]
 	public void RoomsMoveTheCameraThePetAndTheSelector()
 	{
-		VariablesManager vm = House();
+		VariablesManager vm = Game.House();
 		Game.Do("call VariablesManager EnterKitchen");
 		Assert.Equal(vm.cameraPositionKitchen, Camera.main.transform.position);
 		Assert.Equal(vm.petPositionKitchen, vm.pet.position);
@@ -64,7 +45,7 @@ public class PetTests
 	[Fact]
 	public void NeedsDropOnePercentEachDropRate()
 	{
-		House();
+		Game.House();
 		Game.Do("wait 151");
 		Assert.Equal("100%", Need(1));
 		Assert.Equal("99%", Need(2));
@@ -74,7 +55,7 @@ public class PetTests
 	[Fact]
 	public void HappinessBelow30TurnsRedAndMakesThePetSad()
 	{
-		House(Needs(30, 100, 100, 100));
+		Game.House(Needs(30, 100, 100, 100));
 		Game.Do("wait 181");
 		Assert.Equal("29%", Need(1));
 		Game.Do("wait 1");
@@ -85,7 +66,7 @@ public class PetTests
 	[Fact]
 	public void ANeedBelow30TurnsRedAndAbove30White()
 	{
-		House(Needs(100, 20, 100, 100));
+		Game.House(Needs(100, 20, 100, 100));
 		Assert.Equal("WhiteOverlayToRed", State("Canvas/Interface/Button2_Hunger/Bar/RedOverlay"));
 		Game.Do("pause");
 		PlayerPrefs.SetInt("Hunger", 80);
@@ -97,7 +78,7 @@ public class PetTests
 	[Fact]
 	public void AHungryPetAsksForFood()
 	{
-		House(Needs(100, 20, 100, 100));
+		Game.House(Needs(100, 20, 100, 100));
 		Game.Do("wait 6");
 		Assert.True(Gestures.Instance.animator.GetTrigger("Hungry"));
 		Game.Do("send Pet OnStateEnter Hungry");
@@ -110,7 +91,7 @@ public class PetTests
 	[Fact]
 	public void LightOffPutsThePetToSleepAndRefillsSleepiness()
 	{
-		House(Needs(100, 100, 100, 50));
+		Game.House(Needs(100, 100, 100, 50));
 		Game.Do("call VariablesManager EnterBedroom");
 		Game.Do("down 0 0 4_Bedroom/Lamp");
 		Assert.Equal("GoToSleep", State("Pet"));
@@ -130,7 +111,7 @@ public class PetTests
 	[Fact]
 	public void ExerciseFillsFitnessCostsHungerAndStopsAt100()
 	{
-		VariablesManager vm = House(Needs(100, 100, 60, 100));
+		VariablesManager vm = Game.House(Needs(100, 100, 60, 100));
 		Game.Do("call VariablesManager EnterFitness");
 		Game.Do("down 0 0 3_Fitness/Weights/WeightsIcon");
 		Assert.True(Shown("Pet/GymWeight"));
@@ -149,7 +130,7 @@ public class PetTests
 	[Fact]
 	public void StrokingThePetFillsHappiness()
 	{
-		House(Needs(50, 100, 100, 100));
+		Game.House(Needs(50, 100, 100, 100));
 		Game.Do("down 0 0 Pet");
 		Game.Do("wait 1.03");
 		Game.Do("up 0 0");
@@ -162,7 +143,7 @@ public class PetTests
 	[Fact]
 	public void GlassBreaksAndIsSweptAway()
 	{
-		House();
+		Game.House();
 		Game.Do("call VariablesManager GlassBreak");
 		Assert.Equal("GlassBreak", State("Canvas/GlassBreak/AnimationHolder"));
 		Assert.Equal("CameraGlassBreak", Camera.main.GetComponent<Animator>().currentState);
@@ -196,7 +177,7 @@ public class PetTests
 	[Fact]
 	public void CoinsAreCountedSavedAndKeptOnTheNextStart()
 	{
-		House();
+		Game.House();
 		Game.Do("call VariablesManager UpdateMoney -100");
 		Assert.Equal("200", Text("Canvas/ButtonShop/MoneyText"));
 		Assert.Equal("Kinta = 200", Game.Do("prefs Kinta"));
@@ -209,7 +190,7 @@ public class PetTests
 	[Fact]
 	public void ExperienceFillsTheBarAndEachLevelNeedsLevelTimes50More()
 	{
-		House();
+		Game.House();
 		Game.Do("call VariablesManager UpdateExp 200");
 		Game.Do("wait 1");
 		Assert.Equal(0.5f, Game.Find("Canvas/Interface/Level/Fill").GetComponent<Image>().fillAmount, 3);
@@ -244,7 +225,7 @@ public class PetTests
 	[Fact]
 	public void TheLevelUpPopupShowsEachUnlockedItemAndOpensItsShop()
 	{
-		House();
+		Game.House();
 		Unlocking(2, 0, 1);
 		Game.Do("call VariablesManager UpdateExp 400");
 		Game.Do("wait 2");
@@ -265,7 +246,7 @@ public class PetTests
 	[Fact]
 	public void SettingsRenameThePetAndSwitchSoundMusicAndNotifications()
 	{
-		House();
+		Game.House();
 		Game.Do("call VariablesManager OpenSettings 1");
 		Assert.True(Shown("Canvas/Settings"));
 		Assert.True(SoundManager.Instance.buttonClick4.isPlaying);
@@ -292,7 +273,7 @@ public class PetTests
 	[Fact]
 	public void TheGesturesTutorialTurnsItsSixPages()
 	{
-		House();
+		Game.House();
 		Game.Do("call VariablesManager Settings_OpenGesturesTutorial");
 		string pets = "Canvas/PopUpTutorialGestures/AnimationHolder/Body/ContentHolder/AnimationHolder/Mask/PetHolder/";
 		Assert.True(Shown(pets + "CuddleHolder"));
@@ -313,7 +294,7 @@ public class PetTests
 	[Fact]
 	public void TooFewCoinsForAnEnergyPotionOpensGetCoinsAndClosingReturns()
 	{
-		VariablesManager vm = House("Kinta=10");
+		VariablesManager vm = Game.House("Kinta=10");
 		Game.Do("call VariablesManager EnterBedroom");
 		Game.Do("call VariablesManager DrinkEnergyPotion");
 		Assert.True(Shown("Canvas/GetCoins"));
@@ -328,7 +309,7 @@ public class PetTests
 	[Fact]
 	public void EscapeClosesWhatIsOpenAndReturnsWhereTheCodeSays()
 	{
-		VariablesManager vm = House();
+		VariablesManager vm = Game.House();
 		Game.Do("call VariablesManager OpenSettings 1");
 		Game.Do("call VariablesManager Settings_OpenGesturesTutorial");
 		Game.Do("key Escape");
@@ -354,7 +335,7 @@ public class PetTests
 	[Fact]
 	public void APauseSavesTheNeedsAndTheResumeTakesOffTheTimeAway()
 	{
-		House(Needs(100, 100, 100, 100));
+		Game.House(Needs(100, 100, 100, 100));
 		Game.Do("pause");
 		Assert.Equal("Hunger = 100", Game.Do("prefs Hunger"));
 		PlayerPrefs.SetString("LastDate", DateTime.Now.AddHours(-2).ToString());
@@ -368,11 +349,11 @@ public class PetTests
 	[Fact]
 	public void MoreThan8HoursAwayEmptiesTheNeedsButASleepingPetIsRested()
 	{
-		House(Needs(100, 100, 100, 100, 9));
+		Game.House(Needs(100, 100, 100, 100, 9));
 		Assert.Equal("0%", Need(2));
 		Assert.Equal("0%", Need(4));
 		Game.Do("quit");
-		House(Needs(100, 100, 100, 100, 9, 0));
+		Game.House(Needs(100, 100, 100, 100, 9, 0));
 		Assert.Equal("0%", Need(1));
 		Assert.Equal("100%", Need(4));
 	}

@@ -27,11 +27,7 @@ public class RecordingTests
 				foreach (short s in samples) w.Write(s);
 			}
 		}
-		PlayerPrefs.path = Path.GetTempFileName();
-		PlayerPrefs.SetInt("TutFinished", 1);
-		PlayerPrefs.Save();
-		Game.Start(keepPrefs: true);
-		Game.Do("wait 5");
+		Game.House();
 		Game.Do("call VariablesManager OpenRecordingRoom");
 	}
 

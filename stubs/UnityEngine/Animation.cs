@@ -83,8 +83,6 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { triggers.Add(name); }
 
-		public void ResetTrigger(string name) { triggers.Remove(name); }
-
 		/// <summary>True while the trigger is set and not reset (no state machine consumes it here).</summary>
 		public bool GetTrigger(string name) { return triggers.Contains(name); }
 

@@ -112,8 +112,6 @@ namespace UnityEngine
 		private static float startedAt;
 		private static long written;
 
-		public static string[] devices { get { return new string[] { "Microphone" }; } }
-
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
 			if (frequency <= 0) frequency = 44100;
@@ -131,12 +129,6 @@ namespace UnityEngine
 		{
 			Advance();
 			recording = false;
-		}
-
-		public static bool IsRecording(string deviceName)
-		{
-			Advance();
-			return recording;
 		}
 
 		/// <summary>Samples recorded so far (wrapping round the clip when looping); 0 when not recording.</summary>

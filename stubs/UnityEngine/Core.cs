@@ -39,12 +39,6 @@ namespace UnityEngine
 			EngineLoop.toDestroy.Add(obj);
 		}
 
-		public static void Destroy(Object obj, float t)
-		{
-			if (obj is null) return;
-			EngineLoop.After(t, () => Destroy(obj));
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -86,14 +80,6 @@ namespace UnityEngine
 				t.position = position;
 				t.rotation = rotation;
 			}
-			return copy;
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			T copy = Instantiate(original);
-			Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-			if (t != null) t.SetParent(parent, false);
 			return copy;
 		}
 	}
@@ -176,16 +162,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			List<GameObject> tree = new List<GameObject>();
-			EngineLoop.Collect(this, tree);
-			foreach (GameObject g in tree)
-				foreach (Component c in g.components)
-					if (c is T t && !c.destroyed) return t;
-			return default(T);
-		}
-
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
@@ -247,8 +223,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 	}
 
 	public class Component : Object
@@ -267,15 +241,11 @@ namespace UnityEngine
 
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-
-		public bool CompareTag(string tag) { return go.tag == tag; }
 
 		/// <summary>Called on the copy after Instantiate's memberwise clone; engine types deep-copy their own state here.</summary>
 		protected internal virtual void OnCloned() { }
@@ -296,8 +266,6 @@ namespace UnityEngine
 					EngineLoop.CallMessage(mb, value ? "OnEnable" : "OnDisable", new object[0]);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabled && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -340,8 +308,6 @@ namespace UnityEngine
 		public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
 
 		public bool IsInvoking(string methodName) { return EngineLoop.invokes.Exists(i => i.owner == this && i.method == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class ScriptableObject : Object { }
@@ -392,8 +358,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-		public Vector3 localEulerAngles { get { return localRotationValue.eulerAngles; } set { localRotationValue = Quaternion.Euler(value); } }
-
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -402,8 +366,6 @@ namespace UnityEngine
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0f ? 0f : local.x / s.x, s.y == 0f ? 0f : local.y / s.y, s.z == 0f ? 0f : local.z / s.z);
 		}
-
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
@@ -451,27 +413,9 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string n) { return Find(n); }
-
 		public void DetachChildren()
 		{
 			foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-		}
-
-		public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
-
-		public void SetAsLastSibling()
-		{
-			if (parentValue == null) return;
-			parentValue.children.Remove(this);
-			parentValue.children.Add(this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			if (parentValue == null) return;
-			parentValue.children.Remove(this);
-			parentValue.children.Insert(0, this);
 		}
 
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
@@ -480,19 +424,11 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true;
-			return false;
 		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -528,8 +464,6 @@ namespace UnityEngine
 
 	public class WaitForEndOfFrame : YieldInstruction { }
 
-	public class WaitForFixedUpdate : YieldInstruction { }
-
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -550,17 +484,11 @@ namespace UnityEngine
 
 		public bool isDone { get; internal set; }
 
-		public float progress { get { return isDone ? 1f : 0.9f; } }
-
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { if (EngineLoop.printLogs) Console.Error.WriteLine(message); }
-
-		public static void LogWarning(object message) { Log(message); }
-
-		public static void LogError(object message) { Log(message); }
 	}
 }

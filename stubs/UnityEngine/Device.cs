@@ -99,8 +99,6 @@ namespace UnityEngine
 		/// <summary>null on success.</summary>
 		public string error { get { return isDone ? errorValue : null; } }
 
-		public byte[] bytes { get { return isDone && body != null ? body : new byte[0]; } }
-
 		public string text
 		{
 			get
@@ -197,8 +195,6 @@ namespace UnityEngine
 		public T Call<T>(string methodName, params object[] args) { throw OffAndroid(); }
 
 		public T GetStatic<T>(string fieldName) { throw OffAndroid(); }
-
-		public void CallStatic(string methodName, params object[] args) { throw OffAndroid(); }
 
 		public void Dispose() { }
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine
 			this.direction = direction.normalized;
 		}
 
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 		public override string ToString() { return "Origin: " + origin + ", Dir: " + direction; }
 	}
 
@@ -38,11 +37,6 @@ namespace UnityEngine
 				if (names[i] != null && names[i] == layerName)
 					return i;
 			return -1;
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < names.Length && names[layer] != null ? names[layer] : "";
 		}
 
 		public static implicit operator int(LayerMask mask) { return mask.value; }
@@ -84,9 +78,7 @@ namespace UnityEngine
 		bool sleeping;
 
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
 		public float mass { get; set; } = 1f;
-		public float gravityScale { get; set; } = 1f;
 		public bool simulated { get; set; } = true;
 		public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
 
@@ -113,8 +105,6 @@ namespace UnityEngine
 
 		public void Sleep() { sleeping = true; }
 		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
-		public bool IsAwake() { return !sleeping; }
 	}
 
 	// 3D collider: a Component with its own enabled flag.

@@ -191,8 +191,6 @@ namespace UnityEngine
 	{
 		public bool overrideSorting;
 
-		public int sortingOrder;
-
 		public Canvas() { }
 	}
 

@@ -451,10 +451,7 @@ namespace UnityEngine
 		public static float time { get { return (float)EngineLoop.time; } }
 		public static float deltaTime { get { return EngineLoop.deltaTime; } }
 		public static float unscaledDeltaTime { get { return EngineLoop.unscaledDeltaTime; } }
-		public static float unscaledTime { get { return (float)EngineLoop.unscaledTime; } }
 		public static float realtimeSinceStartup { get { return (float)EngineLoop.unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return (float)EngineLoop.time; } }
-		public static int frameCount { get { return EngineLoop.frameCount; } }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
@@ -480,11 +477,9 @@ namespace UnityEngine
 		}
 
 		public static bool HasUserAuthorization(UserAuthorization mode) { return true; }
-
-		public static string persistentDataPath { get { return Path.GetTempPath(); } }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	/// <summary>Mouse and keys as the player sets them: a press or release lasts one frame, a held button until it is released.</summary>
 	public static class Input
@@ -515,7 +510,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return held[button] || down[button]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 	}
 
 	/// <summary>Keys and values kept in a plain file (PET_PREFS, default playerprefs.txt) so that a later start continues the same pet.</summary>

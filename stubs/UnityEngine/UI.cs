@@ -34,9 +34,7 @@ namespace UnityEngine.EventSystems
 			set { currentValue = value; }
 		}
 
-		public GameObject currentSelectedGameObject { get; private set; }
-
-		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+		public GameObject currentSelectedGameObject { get; }
 	}
 }
 

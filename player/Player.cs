@@ -37,6 +37,7 @@ public static class Player
 				case "move": Find(p[1]).transform.position = new Vector3(F(p[2]), F(p[3]), p.Length > 4 ? F(p[4]) : Find(p[1]).transform.position.z); return "";
 				case "down": Touch(p); Input.Press(0, new Vector3(F(p[1]), F(p[2]), 0f)); EngineLoop.Frame(); Physics.touched = null; return "";
 				case "up": Touch(p); Input.Release(0, new Vector3(F(p[1]), F(p[2]), 0f)); EngineLoop.Frame(); Physics.touched = null; return "";
+				case "drag": Touch(p); Input.mousePosition = new Vector3(F(p[1]), F(p[2]), 0f); EngineLoop.Frame(); Physics.touched = null; return "";
 				case "key": Input.Key((KeyCode)Enum.Parse(typeof(KeyCode), p[1])); EngineLoop.Frame(); return "";
 				case "type": return Type(p.Length > 1 ? line.Trim().Substring(5) : null);
 				case "pause": EngineLoop.Pause(true); return "";

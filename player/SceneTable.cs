@@ -1,5 +1,6 @@
 // The player's scene table: for each scene that the code loads, the root objects, the game's scripts on them and
 // the inspector values they need. Each scene is a static method named after it (one file a scene, in Scenes/).
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -12,14 +13,25 @@ public static partial class SceneTable
 	{
 		MethodInfo m = typeof(SceneTable).GetMethod(scene, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, System.Type.EmptyTypes, null);
 		if (m == null) return false;
+		sceneRoots.Clear();
 		m.Invoke(null, null);
 		return true;
 	}
 
+	/// <summary>The roots that the scene being built holds: its own new objects, beside those kept from before.</summary>
+	static readonly List<GameObject> sceneRoots = new List<GameObject>();
+
 	/// <summary>The object at this path, made (active) where the scene would hold it.</summary>
 	static GameObject Obj(string path)
 	{
-		return GameObject.Find(path);
+		string[] parts = path.Split(new[] { '/' }, 2);
+		GameObject root = sceneRoots.Find(g => g != null && g.name == parts[0]);
+		if (root == null)
+		{
+			root = new GameObject(parts[0]);
+			sceneRoots.Add(root);
+		}
+		return parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
 	}
 
 	static T Add<T>(string path) where T : Component

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plugin's rewarded video (stubs/GoogleMobileAds): no ad network here. A video
-// loads on a later frame and, when shown, plays, earns its reward and closes again. A test sets available = false
-// for "no video available" (every load then fails).
+// loads on a later frame and, when shown, plays, earns its reward and closes again. The setting PET_NO_VIDEO=1, or a
+// test that sets available = false, gives "no video available" (every load then fails).
 using System;
 using UnityEngine;
 
@@ -14,7 +14,7 @@ namespace GoogleMobileAds.Api
 
 	public class RewardedAd
 	{
-		public static bool available = true;
+		public static bool available = Environment.GetEnvironmentVariable("PET_NO_VIDEO") != "1";
 
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;

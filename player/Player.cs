@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.UI;
 
 public static class Player
@@ -112,9 +113,21 @@ public static class Player
 		if (type == typeof(bool)) return bool.Parse(s);
 		if (type == typeof(string)) return s;
 		if (type.IsEnum) return Enum.Parse(type, s);
+		if (type == typeof(AudioMixerGroup)) return MixerGroup(s);
 		GameObject go = Find(s);
 		if (type == typeof(GameObject)) return go;
 		return go.GetComponent(type);
+	}
+
+	/// <summary>A mixer group of the scene by its name, as the scene's scripts and audio sources hold it.</summary>
+	private static AudioMixerGroup MixerGroup(string name)
+	{
+		foreach (GameObject go in EngineLoop.AllObjects())
+			foreach (Component c in go.GetComponents<Component>())
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					foreach (object o in f.GetValue(c) is Array a ? a : new[] { f.GetValue(c) })
+						if (o is AudioMixerGroup g && g.name == name) return g;
+		throw new ArgumentException("no mixer group " + name);
 	}
 
 	/// <summary>Delivers an engine message as the engine would: mouse, collision, trigger, state machine or animation event.</summary>
@@ -161,6 +174,8 @@ public static class Player
 			else if (c is RawImage r) b.Append(" texture=").Append(r.texture != null ? r.texture.name : "none");
 			else if (c is SpriteRenderer s) b.Append(" sprite=").Append(s.sprite != null ? s.sprite.name : "none").Append(s.enabled ? "" : "(off)");
 			else if (c is Animator a) b.Append(" animator state=").Append(a.currentState).Append(a.Describe());
+			else if (c is AudioSource au && au.outputAudioMixerGroup != null) b.Append(" output=").Append(au.outputAudioMixerGroup.name);
+			else if (c is Rigidbody2D rb && rb.velocity != Vector2.zero) b.Append(" velocity=").Append(rb.velocity.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(' ').Append(rb.velocity.y.ToString("0.##", CultureInfo.InvariantCulture));
 			else if (c is Button bt) b.Append(bt.interactable ? " button" : " button(off)");
 			else if (c is MonoBehaviour m) b.Append(" [").Append(m.GetType().Name).Append(m.enabled ? "" : "(off)").Append(']');
 		}

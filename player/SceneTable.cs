@@ -46,6 +46,12 @@ public static partial class SceneTable
 		return go;
 	}
 
+	/// <summary>A clip of the object's Animator that leaves a colour on its Image, or the object shown or hidden, after its length.</summary>
+	static void ClipEnd(string path, string state, float length, Color? color = null, bool? active = null)
+	{
+		Obj(path).GetComponent<Animator>().clipEnds[state] = new AnimatorClipEnd { length = length, color = color, active = active };
+	}
+
 	/// <summary>A blank placeholder prefab: kept, as an asset is, under a hidden holder outside the scenes, so that it runs
 	/// nothing itself while its copies come out shown.</summary>
 	static GameObject Prefab(string name)

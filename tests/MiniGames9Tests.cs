@@ -45,6 +45,21 @@ public class MiniGames9Tests
 	}
 
 	[Fact]
+	public void BasketballThrowForceFollowsTheDrag()
+	{
+		Play<BasketballGameScript>("BasketballGameScene");
+		Rigidbody2D ball = Game.Find("Basketball").GetComponent<Rigidbody2D>();
+		Do("down 540 500", "drag 540 300", "up 540 300");
+		float shortThrow = ball.velocity.y;
+		ThreeFloorTouches();
+		Do("wait 2");
+		ball.velocity = Vector2.zero;
+		Do("down 540 500", "drag 540 100", "up 540 100");
+		Assert.True(shortThrow > 0f);
+		Assert.Equal(2 * shortThrow, ball.velocity.y, 3);
+	}
+
+	[Fact]
 	public void BasketballBottomTriggerAloneDoesNotScore()
 	{
 		Play<BasketballGameScript>("BasketballGameScene");
@@ -278,6 +293,18 @@ public class MiniGames9Tests
 		Assert.Equal(1, PlayerPrefs.GetInt("StickHero_Highscore"));
 		Do("wait 1.5");
 		Assert.Equal(0f, Game.Find("Stick").transform.rotation.z);
+	}
+
+	[Fact]
+	public void PenguinHeroSecondRoundAfterARestartScoresAgain()
+	{
+		Play<PenguinHeroScript>("StickHero");
+		float width, gap = Gap(out width);
+		Stick(gap - 0.3f);
+		Do("send Penguin OnTriggerEnter2D GroundLevel", "call CanvasInPenguins LoadLevel", "wait 0.1", "call MiniGameManager TapScreenToStart", "wait 1");
+		gap = Gap(out width);
+		Stick(gap + width / 2);
+		Assert.Equal("1", Text(Ui + "Score"));
 	}
 
 	[Theory]

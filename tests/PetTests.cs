@@ -64,6 +64,34 @@ public class PetTests
 	}
 
 	[Fact]
+	public void StrokingASadPetAbove30TurnsItsBarWhiteAndMakesItHappyAgain()
+	{
+		Game.House(Needs(10, 100, 100, 100));
+		Image overlay = Game.Find("Canvas/Interface/Button1_Happiness/Bar/RedOverlay").GetComponent<Image>();
+		Assert.Equal(Color.red, overlay.color);
+		Game.Do("down 0 0 Pet");
+		Game.Do("wait 3");
+		Game.Do("up 0 0 Pet");
+		Assert.Equal(Color.white, overlay.color);
+		Assert.False(Gestures.Instance.animator.GetBool("Sad"));
+	}
+
+	[Fact]
+	public void ClosedPopupsLeaveByTheirDepartingClip()
+	{
+		Game.House();
+		Game.Do("call VariablesManager OpenSettings 1");
+		Game.Do("call VariablesManager OpenSettings 0");
+		Assert.True(Shown("Canvas/Settings"));
+		Game.Do("wait 0.6");
+		Assert.False(Shown("Canvas/Settings"));
+		Game.Do("call VariablesManager Settings_OpenGesturesTutorial");
+		Game.Do("call VariablesManager Settings_CloseGesturesTutorial");
+		Game.Do("wait 0.6");
+		Assert.False(Shown("Canvas/PopUpTutorialGestures"));
+	}
+
+	[Fact]
 	public void ANeedBelow30TurnsRedAndAbove30White()
 	{
 		Game.House(Needs(100, 20, 100, 100));

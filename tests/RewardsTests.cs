@@ -51,6 +51,22 @@ public class RewardsTests
 	}
 
 	[Fact]
+	public void TheTimeRewardCountsDownThroughAMiniGameAndPaysAgainBackHome()
+	{
+		Home();
+		Game.Do("call VariablesManager TimeRewardClicked");
+		Game.Do("call VariablesManager ShowMiniGamesRoom");
+		Game.Do("call VariablesManager OpenMiniGame 0");
+		Game.Do("wait 3");
+		Game.Do("call MiniGameManager ExitMiniGame");
+		Game.Do("wait 3");
+		Assert.Equal("MainScene", Game.Scene);
+		Game.Do("wait 295");
+		Game.Do("call VariablesManager TimeRewardClicked");
+		Assert.Equal("400", Money);
+	}
+
+	[Fact]
 	public void ACountdownGoesOnAfterARestartAndEndsReady()
 	{
 		Home(timeRewardStatus: 1, timeRewardLeft: 2f);

@@ -57,6 +57,19 @@ public static partial class SceneTable
 		Obj("Canvas/Interface/Button4-1_LightOnOff/ButtonLightOff").GetComponent<Image>().enabled = false;
 		foreach (string holder in new[] { "BiteHolder", "LegHolder", "StomachHolder", "EyeHolder", "NeckHolder" })
 			Hidden("Canvas/PopUpTutorialGestures/AnimationHolder/Body/ContentHolder/AnimationHolder/Mask/PetHolder/" + holder);
+		// The clips whose end the code relies on: the need bars' red overlay, and the pop-ups that leave by their departing clip.
+		foreach (string need in new[] { "Button1_Happiness", "Button2_Hunger", "Button3_Fitness", "Button4_Sleepiness" })
+		{
+			string overlay = "Canvas/Interface/" + need + "/Bar/RedOverlay";
+			ClipEnd(overlay, "WhiteOverlayToRed", 0.5f, Color.red);
+			ClipEnd(overlay, "RedOverlayOnlyRed", 0f, Color.red);
+			ClipEnd(overlay, "RedOverlayToWhite", 0.5f, Color.white);
+			ClipEnd(overlay, "RedOverlayOnlyWhite", 0f, Color.white);
+		}
+		ClipEnd("Canvas/Settings", "SettingsDeparting", 0.5f, active: false);
+		ClipEnd("Canvas/NewLevelHolder", "PopupLevelUpDeparting", 0.5f, active: false);
+		ClipEnd("Canvas/PopUpTutorialGestures", "PopupDeparting", 0.5f, active: false);
+		ClipEnd("1_LivingRoom/WatchVideoTreasureHolder", "TreasureDeparting", 0.5f, active: false);
 
 		VariablesManager vm = Add<VariablesManager>("Canvas");
 		vm.transformCamera = cam;

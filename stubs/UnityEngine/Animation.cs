@@ -1,4 +1,5 @@
-// Part of the engine stand-in (stubs/UnityEngine): Animator and Animation remember what was played; nothing moves.
+// Part of the engine stand-in (stubs/UnityEngine): Animator and Animation remember what was played; nothing moves, but a
+// clip whose end the code relies on (scene data) leaves its end value once it has played for its length.
 using System;
 using System.Collections.Generic;
 
@@ -39,10 +40,24 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>What a clip leaves when it has played for its length: a colour on the object's Image, or the object shown or hidden.</summary>
+	public class AnimatorClipEnd
+	{
+		public float length;
+		public Color? color;
+		public bool? active;
+	}
+
 	/// <summary>Remembers the state last played and the parameters set on it; the player and tests deliver the state callbacks.</summary>
 	public class Animator : Behaviour
 	{
 		public string currentState = "";
+
+		/// <summary>The end values of the controller's clips, by state name (the scene's clip assets).</summary>
+		public Dictionary<string, AnimatorClipEnd> clipEnds = new Dictionary<string, AnimatorClipEnd>();
+
+		private int plays;
+		private bool ending;
 
 		public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 
@@ -54,13 +69,32 @@ namespace UnityEngine
 
 		public Animator() { }
 
-		public void Play(string stateName) { currentState = stateName; }
+		public void Play(string stateName) { Played(stateName); }
 
-		public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
+		public void Play(string stateName, int layer, float normalizedTime) { Played(stateName); }
 
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
 		{
+			Played(stateName);
+		}
+
+		/// <summary>The state starts (a state still playing its clip goes on); when its clip has an end value, that value is
+		/// left once the clip has played through, unless another state has started.</summary>
+		private void Played(string stateName)
+		{
+			if (ending && stateName == currentState) return;
 			currentState = stateName;
+			int play = ++plays;
+			AnimatorClipEnd end;
+			ending = clipEnds.TryGetValue(stateName, out end);
+			if (!ending) return;
+			EngineLoop.After(end.length, () =>
+			{
+				if (play != plays || destroyed) return;
+				ending = false;
+				if (end.color.HasValue) gameObject.GetComponent<UI.Image>().color = end.color.Value;
+				if (end.active.HasValue) gameObject.SetActive(end.active.Value);
+			});
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(currentState); }

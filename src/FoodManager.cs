@@ -162,6 +162,25 @@ public class FoodManager : MonoBehaviour
 		transform.Find("AnimationHolder/BuyFood/Items/Item" + (id + 1) + "/QuantityText").GetComponent<Text>().text = FoodList(currentCategory)[id].quantity.ToString();
 	}
 
+	// The buy button of a food in the shop: a locked food is not bought; without coins enough Get Coins opens.
+	public void BuyFood(int id)
+	{
+		FoodManagerInit.Food food = FoodList(currentCategory)[id];
+		if (food.requiredLevel > VariablesManager.level)
+			return;
+
+		int price = PriceOfType(food.type);
+		if (VariablesManager.money >= price)
+		{
+			VariablesManager.Instance.UpdateMoney(-price);
+			AddFood(id);
+		}
+		else
+		{
+			VariablesManager.Instance.OpenGetCoins();
+		}
+	}
+
 	public void AddFoodWithID(int id, int amount)
 	{
 		ChangeQuantity(id, amount);
@@ -276,6 +295,47 @@ public class FoodManager : MonoBehaviour
 		{
 			food.gameObject.SetActive(false);
 		}
+	}
+
+	// The food of a plate let go on the pet: it eats or drinks it and one of it is used up; a full pet eats nothing (false).
+	public bool FeedPet(int selectedFoodIndex)
+	{
+		int id = boughtFood[selectedFoodIndex];
+		VariablesManager vm = VariablesManager.Instance;
+
+		if (vm.tutorialFinished < 1)
+		{
+			vm.StartCoroutine(vm.IncreaseHungerFullTutorial());
+		}
+		else if (id == 700)
+		{
+			vm.DrinkEnergyPotionFromFoodTray();
+		}
+		else if (id == 701)
+		{
+			vm.DrinkSatietyPotionFromFoodTray();
+		}
+		else if (id == 702)
+		{
+			vm.DrinkInsomniaPotionFromFoodTray();
+		}
+		else if (id == 703)
+		{
+			vm.DrinkMaxPotionFromFoodTray();
+		}
+		else if (vm.hunger >= 100)
+		{
+			return false;
+		}
+		else
+		{
+			vm.StartCoroutine(vm.IncreaseHungerWithFoodType(FoodWithID(id).type));
+		}
+
+		ChangeQuantity(id, -1);
+		FillArrayBoughtFood();
+		SetFoodOnPlates();
+		return true;
 	}
 
 	public void DisableAllPlatesBeforeKitchenShop()

@@ -50,6 +50,8 @@ public class Gestures : MonoBehaviour
 
 	private bool stroking;
 
+	private Transform heldFood;
+
 	void Awake()
 	{
 		instance = this;
@@ -70,6 +72,11 @@ public class Gestures : MonoBehaviour
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.enabled)
 		{
 			Touched(hit.collider.gameObject);
+		}
+
+		if (petFollowControls)
+		{
+			DragFood();
 		}
 
 		if (Input.GetMouseButtonUp(0))
@@ -95,6 +102,33 @@ public class Gestures : MonoBehaviour
 		else if (touched.name == "Lamp")
 		{
 			VariablesManager.Instance.RegulateLight();
+		}
+		else if (touched.GetComponent<FoodInstance>() != null)
+		{
+			heldFood = touched.transform;
+			petFollowControls = true;
+		}
+	}
+
+	// The food taken from a plate follows the finger; let go on the pet, it is eaten, elsewhere it goes back to its plate.
+	void DragFood()
+	{
+		Vector3 finger = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		heldFood.position = new Vector3(finger.x, finger.y, heldFood.position.z);
+
+		if (!Input.GetMouseButtonUp(0))
+			return;
+
+		RaycastHit hit;
+		if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.gameObject == gameObject
+			&& FoodManager.Instance.FeedPet(heldFood.GetComponent<FoodInstance>().selectedFoodIndex))
+		{
+			ReturnFoodInstant();
+		}
+		else
+		{
+			petFollowControls = false;
+			heldFood.GetComponent<Animator>().Play("FoodReturn");
 		}
 	}
 
@@ -210,6 +244,11 @@ public class Gestures : MonoBehaviour
 
 	public void ReturnFoodInstant()
 	{
+		if (petFollowControls)
+		{
+			petFollowControls = false;
+			heldFood.SendMessage("ReturnFoodToOriginalPos");
+		}
 	}
 
 	public void NoTickle()

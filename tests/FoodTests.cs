@@ -28,6 +28,14 @@ public class FoodTests
 
 	const string Shop = "Canvas/FoodShop/AnimationHolder";
 
+	/// <summary>The finger takes the food of this plate (in the kitchen) and lets it go on the pet, or beside it.</summary>
+	static void Feed(int plate, bool onPet = true)
+	{
+		Game.Do("down " + (79 + 230 * (plate - 1)) + " 288 " + Plate + plate + "/Food");
+		Game.Do("drag 540 768");
+		Game.Do(onPet ? "up 540 768 Pet" : "up 900 1500");
+	}
+
 	[Fact]
 	public void OwnedFoodLiesOnThePlatesAndTheArrowsTurnThePage()
 	{
@@ -48,39 +56,62 @@ public class FoodTests
 	}
 
 	[Fact]
-	public void FeedingRaisesHungerByTheFoodTypeAndGivesThreeTimesItsPrice()
+	public void AFoodDraggedOntoThePetIsEatenAndOneOfItUsedUp()
 	{
-		House("Hunger=40");
-		Game.Do("call VariablesManager IncreaseHungerWithFoodType 2");
+		House(Stock, "Hunger=40");
+		Game.Do("call VariablesManager EnterKitchen");
+		Game.Do("down 310 288 " + Plate + "2/Food");
+		Game.Do("drag 540 768");
+		Assert.True(Gestures.Instance.petFollowControls);
+		Assert.Equal(20f, Game.Find(Plate + "2/Food").transform.position.x, 3);
+		Assert.Equal(0f, Game.Find(Plate + "2/Food").transform.position.y, 3);
+		Game.Do("up 540 768 Pet");
+		Feed(1);
 		Game.Do("wait 1");
-		Assert.Equal("60%", Hunger);
-		Assert.Equal(60, VariablesManager.currentExp);
+		Assert.False(Gestures.Instance.petFollowControls);
+		Assert.Equal("70%", Hunger);
+		Assert.Equal(90, VariablesManager.currentExp);
+		Assert.Equal("Tomato", Sprite(Plate + "1/Food"));
+		Assert.Equal("1", Text(Plate + "1/Food/QuantityText"));
+		Assert.Equal(new Vector3(0f, 0f, 1f), Game.Find(Plate + "1/Food").transform.localPosition);
+		Assert.Equal("BoughtFood = 300#1;301#1;400#3;700#1;701#1;", Game.Do("prefs BoughtFood"));
 	}
 
 	[Fact]
-	public void EachFoodTypeGivesItsHungerUpTo100AndAFullPetEatsNothing()
+	public void AFoodLetGoBesideThePetOrStillHeldWhenAShopOpensGoesBackUneaten()
 	{
-		House("Hunger=0");
-		foreach (string step in new[] { "1:10%", "2:30%", "3:70%", "4:95%", "5:100%", "6:100%" })
+		House(Stock, "Hunger=40");
+		Game.Do("call VariablesManager EnterKitchen");
+		Feed(3, onPet: false);
+		Assert.Equal("FoodReturn", Game.Find(Plate + "3/Food").GetComponent<Animator>().currentState);
+		Game.Do("send " + Plate + "3/Food ReturnFoodToOriginalPos");
+		Assert.Equal(new Vector3(0f, 0f, 1f), Game.Find(Plate + "3/Food").transform.localPosition);
+		Game.Do("down 540 288 " + Plate + "3/Food");
+		Game.Do("drag 540 768");
+		Game.Do("call VariablesManager OpenKitchenShop");
+		Game.Do("up 540 768 Pet");
+		Assert.Equal(new Vector3(0f, 0f, 1f), Game.Find(Plate + "3/Food").transform.localPosition);
+		Assert.Equal("Apple", Sprite(Plate + "3/Food"));
+		Assert.Equal("40%", Hunger);
+		Assert.Equal("BoughtFood = 100#1;300#2;301#1;400#3;700#1;701#1;", Game.Do("prefs BoughtFood"));
+	}
+
+	[Fact]
+	public void EachFoodTypeGivesItsHungerUpTo100AndAFullPetEatsNothingAndKeepsTheFood()
+	{
+		House("Hunger=0", "BoughtFood=100#1;102#1;300#1;603#1;604#1;605#1;");
+		Game.Do("call VariablesManager EnterKitchen");
+		foreach (string hunger in new[] { "20%", "60%", "70%", "95%", "100%", "100%" })
 		{
-			Game.Do("call VariablesManager IncreaseHungerWithFoodType " + step.Split(':')[0]);
+			Feed(1);
 			Game.Do("wait 1");
-			Assert.Equal(step.Split(':')[1], Hunger);
+			Assert.Equal(hunger, Hunger);
 		}
 		Game.Do("wait 2");
 		Assert.Equal(2, VariablesManager.level);
 		Assert.Equal(450 - 400, VariablesManager.currentExp);
-	}
-
-	[Fact]
-	public void ADraggedFoodReturnsToItsPlate()
-	{
-		House(Stock);
-		Game.Do("call VariablesManager EnterKitchen");
-		Game.Do("move " + Plate + "3/Food 25 2");
-		Game.Do("send " + Plate + "3/Food ReturnFoodToOriginalPos");
-		Assert.Equal(new Vector3(0f, 0f, 1f), Game.Find(Plate + "3/Food").transform.localPosition);
-		Assert.Equal("Apple", Sprite(Plate + "3/Food"));
+		Assert.Equal("BoughtFood = 605#1;", Game.Do("prefs BoughtFood"));
+		Assert.Equal("FoodReturn", Game.Find(Plate + "1/Food").GetComponent<Animator>().currentState);
 	}
 
 	[Fact]
@@ -148,47 +179,71 @@ public class FoodTests
 	}
 
 	[Fact]
-	public void FoodIsSavedOnPauseAndLiesOnThePlatesOnTheNextStart()
+	public void ABoughtFoodCostsItsPriceIsSavedAndLiesOnThePlatesOnTheNextStart()
 	{
-		House();
+		House("Kinta=100", "AllForLevel=2_0_500");
 		Game.Do("call VariablesManager OpenFoodShop");
 		Game.Do("call FoodManager OpenFruits");
-		Game.Do("call FoodManager AddFood 1");
-		Game.Do("call FoodManager AddFood 1");
+		Game.Do("call FoodManager BuyFood 1");
+		Game.Do("call FoodManager OpenFastFood");
+		Game.Do("call FoodManager BuyFood 0");
+		Assert.Equal("70", Text(Shop + "/CoinsHolder/ButtonGetCoins/CoinsText"));
+		Assert.Equal("1", Text(Shop + "/BuyFood/Items/Item1/QuantityText"));
 		Game.Do("pause");
-		Assert.Equal("BoughtFood = 301#2;", Game.Do("prefs BoughtFood"));
+		Assert.Equal("Kinta = 70", Game.Do("prefs Kinta"));
+		Assert.Equal("BoughtFood = 100#1;301#1;", Game.Do("prefs BoughtFood"));
 		Game.Do("quit");
 		Game.Start(keepPrefs: true);
 		Game.Do("wait 5");
 		Game.Do("call VariablesManager EnterKitchen");
-		Assert.Equal("Apple", Sprite(Plate + "1/Food"));
-		Assert.Equal("2", Text(Plate + "1/Food/QuantityText"));
+		Assert.Equal("Fries", Sprite(Plate + "1/Food"));
+		Assert.Equal("Apple", Sprite(Plate + "2/Food"));
 	}
 
 	[Fact]
-	public void PotionsFromTheTrayFillTheirBarsAndGiveTheirExperience()
+	public void ALockedFoodOrOneDearerThanTheCoinsIsNotBought()
 	{
-		VariablesManager vm = House("AllForLevel=5_0_5000", "Happiness=50", "Hunger=50", "Fitness=50", "Sleepiness=50");
-		Game.Do("call VariablesManager DrinkEnergyPotionFromFoodTray");
-		Game.Do("call VariablesManager DrinkInsomniaPotionFromFoodTray");
+		House("Kinta=5");
+		Game.Do("call VariablesManager OpenFoodShop");
+		Game.Do("call FoodManager OpenFastFood");
+		Game.Do("call FoodManager BuyFood 0");
+		Assert.False(Shown("Canvas/GetCoins"));
+		Game.Do("call FoodManager OpenFruits");
+		Game.Do("call FoodManager BuyFood 0");
+		Assert.True(Shown("Canvas/GetCoins"));
+		Assert.Equal("0", Text(Shop + "/BuyFood/Items/Item1/QuantityText"));
+		Assert.Equal("Kinta = 5", Game.Do("prefs Kinta"));
+		Assert.Equal("BoughtFood = ", Game.Do("prefs BoughtFood"));
+	}
+
+	[Fact]
+	public void PotionsFromTheTrayFillTheirBarsGiveTheirExperienceAndAreUsedUp()
+	{
+		VariablesManager vm = House("AllForLevel=5_0_5000", "Happiness=50", "Hunger=50", "Fitness=50", "Sleepiness=50", "BoughtFood=700#1;702#1;703#1;");
+		Game.Do("call VariablesManager EnterKitchen");
+		Feed(1);
+		Feed(1);
 		Game.Do("wait 1");
 		Assert.Equal("100%", Text("Canvas/Interface/Button4_Sleepiness/Percent"));
 		Assert.Equal(400, VariablesManager.currentExp);
 		Assert.True(vm.insomniaActive);
 		Assert.True(PlayerPrefs.HasKey("InsomniaActive"));
-		Game.Do("call VariablesManager DrinkMaxPotionFromFoodTray");
+		Feed(1);
 		Game.Do("wait 2");
 		Assert.Equal("100%", Text("Canvas/Interface/Button1_Happiness/Percent"));
 		Assert.Equal("100%", Text("Canvas/Interface/Button3_Fitness/Percent"));
 		Assert.Equal("100%", Hunger);
 		Assert.Equal(900, VariablesManager.currentExp);
+		Assert.False(Shown(Plate + "1/Food"));
+		Assert.Equal("BoughtFood = ", Game.Do("prefs BoughtFood"));
 	}
 
 	[Fact]
 	public void SatietyHoldsHungerIsRestoredOnResumeAndEndsWhenDue()
 	{
-		VariablesManager vm = House("Hunger=50");
-		Game.Do("call VariablesManager DrinkSatietyPotionFromFoodTray");
+		VariablesManager vm = House("Hunger=50", "BoughtFood=701#1;");
+		Game.Do("call VariablesManager EnterKitchen");
+		Feed(1);
 		Game.Do("wait 160");
 		Assert.Equal("100%", Hunger);
 		Assert.True(PlayerPrefs.HasKey("SatietyActive"));
@@ -235,7 +290,7 @@ public class FoodTests
 	}
 
 	[Fact]
-	public void TheKitchenTutorialPutsOneTomatoOnTheFirstPlate()
+	public void TheKitchenTutorialPutsOneTomatoOnTheFirstPlateAndThePetEatsIt()
 	{
 		Game.Start();
 		Game.Do("wait 7");
@@ -244,6 +299,13 @@ public class FoodTests
 		Assert.Equal("1", Text(Plate + "1/Food/QuantityText"));
 		Assert.False(Shown(Plate + "2"));
 		Assert.Equal("BoughtFood = 300#1;", Game.Do("prefs BoughtFood"));
+		Feed(1);
+		Game.Do("wait 1");
+		Assert.Equal("100%", Hunger);
+		Assert.False(Shown(Plate + "1/Food"));
+		Assert.Equal("BoughtFood = ", Game.Do("prefs BoughtFood"));
+		Game.Do("wait 3");
+		Assert.True(Shown("Canvas/Interface/Button4_Sleepiness"));
 	}
 
 	[Fact]

@@ -158,13 +158,12 @@ public class PetTests
 		Game.Do("wait 7");
 		Assert.Equal("20%", Need(2));
 		Assert.False(Shown("Canvas/Interface/Button4_Sleepiness"));
-		foreach (string step in new[] { "call VariablesManager EnterKitchen", "call VariablesManager IncreaseHungerFullTutorial", "wait 4",
+		foreach (string step in new[] { "call VariablesManager EnterKitchen", "down 79 288 2_Kitchen/FoodSlot1/Food", "drag 540 768", "up 540 768 Pet", "wait 4",
 			"call VariablesManager EnterBedroom", "wait 1", "call VariablesManager RegulateLight", "wait 6", "call VariablesManager RegulateLight",
 			"wait 4", "call VariablesManager EnterFitness", "wait 1", "down 0 0 3_Fitness/Weights/WeightsIcon", "wait 5", "down 0 0 3_Fitness/Threadmill_back", "wait 4",
 			"down 0 0 3_Fitness/Threadmill_back", "wait 4", "down 0 0 3_Fitness/Threadmill_back", "wait 4", "call VariablesManager EnterLivingRoom", "wait 1",
-			"down 0 0 Pet", "up 0 0", "wait 4" })
+			"down 0 0 Pet", "up 0 0", "wait 4", "type Lion" })
 			Assert.Equal("", Game.Do(step));
-		TouchScreenKeyboard.current.Type("");
 		Game.Do("wait 0.1");
 		Assert.Equal("Lion", Text("Canvas/Settings/AnimationHolder/PopupBg/FieldName/NameText"));
 		Assert.Equal("TutFinished = 1", Game.Do("prefs TutFinished"));

@@ -5,11 +5,16 @@ public static partial class SceneTable
 {
 	static partial void MainSceneFood()
 	{
-		// Five plates on the kitchen's food tray; the food on each is dragged to the pet and snaps back (FoodInstance).
+		// Five plates in a row below the pet on the kitchen's food tray; the food on each (touched through its collider) is
+		// dragged to the pet, and its clip "FoodReturn" brings it back, ending in the event ReturnFoodToOriginalPos (FoodInstance).
 		for (int i = 1; i <= 5; i++)
 		{
+			Obj("2_Kitchen/FoodSlot" + i).transform.localPosition = new Vector3(-3.6f + 1.2f * i, -2.5f, 0f);
 			GameObject plateFood = Obj("2_Kitchen/FoodSlot" + i + "/Food");
+			plateFood.transform.localPosition = new Vector3(0f, 0f, 1f);
 			plateFood.GetComponent<SpriteRenderer>();
+			plateFood.GetComponent<Collider>();
+			plateFood.GetComponent<Animator>();
 			plateFood.AddComponent<FoodInstance>();
 			plateFood.SetActive(false);
 		}

@@ -234,6 +234,7 @@ public class ButtonsScript : MonoBehaviour
 	private void HidePauseScreen()
 	{
 		ResumeGame();
+		pauseHolder.SetActive(false);
 	}
 
 	public void ShowFinal()

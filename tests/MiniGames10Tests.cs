@@ -177,7 +177,7 @@ public class MiniGames10Tests
 	// ---- H8 Owl ----
 
 	[Fact]
-	public void OwlJumpsLandsOnTheNextFloorScoresAndTheSpikesEndTheGame()
+	public void OwlJumpsLandsOnTheNextFloorScoresAndAMissedJumpFallsOnTheLowerSpikes()
 	{
 		Play("OwlGameScene");
 		for (int floor = 1; floor <= 2; floor++)
@@ -196,7 +196,11 @@ public class MiniGames10Tests
 			Assert.NotNull(Game.Find("Floor-" + (floor + 1)));
 			Assert.NotNull(Game.Find("Coin"));
 		}
-		Collide("Owl", "Main Camera/TopWall");
+		Game.Do("down 540 960");
+		Game.Do("up 540 960");
+		Game.Do("wait 0.6");
+		Assert.DoesNotContain(EngineLoop.AllObjects(), g => g.name == "Floor-2");
+		Collide("Owl", "Main Camera/BottomWall");
 		Assert.Equal("OwlGamePetDeath", State("Owl/AnimationHolder"));
 		Assert.True(Game.Find(PopUp).activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("OwlCantSleep_Highscore"));

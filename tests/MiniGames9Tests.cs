@@ -202,6 +202,48 @@ public class MiniGames9Tests
 		Assert.True(game.penguin.GetComponent<Rigidbody2D>().velocity.x < 0f);
 	}
 
+	/// <summary>A touch on one of the older frame's 3-D buttons (press and release on it).</summary>
+	static void Touch(string button) { Do("down 500 500 " + button, "up 500 500 " + button); }
+
+	[Fact]
+	public void ClimbTheTowerPauseButtonFreezesTheGameUntilResumeAndRestartStartsAgain()
+	{
+		ClimbTheTowerScript game = Play<ClimbTheTowerScript>("ClimbTheTower");
+		Do("down 500 500", "move Penguin 2 6", "wait 0.02");
+		Touch("PauseScreenButton");
+		Do("wait 0.02");
+		Assert.True(Game.Find("PausePopUpHolder").activeSelf);
+		Assert.True(game.penguin.GetComponent<Rigidbody2D>().isKinematic);
+		Touch("PlayButton");
+		Do("wait 0.1");
+		Assert.True(Game.Find("PausePopUpHolder").activeSelf);
+		Touch("PausePopUpHolder/ResumeGameButton");
+		Do("wait 0.02");
+		Assert.False(Game.Find("PausePopUpHolder").activeSelf);
+		Assert.False(game.penguin.GetComponent<Rigidbody2D>().isKinematic);
+		Touch("PauseScreenButton");
+		Touch("PausePopUpHolder/RestartGamePauseButton");
+		Do("wait 0.1");
+		Assert.Equal("0", Text(Ui + "Score"));
+		Assert.Equal(-8.4f, Game.Find("Penguin").transform.position.y);
+		Assert.True(Game.Find("Canvas/TapScreenToStart").activeSelf);
+	}
+
+	[Fact]
+	public void ClimbTheTowerMainMenuButtonGoesBackToThePetThroughTheLoadingScene()
+	{
+		Play<ClimbTheTowerScript>("ClimbTheTower");
+		int money = VariablesManager.money;
+		Do("send Penguin OnTriggerEnter2D DiamondCollect(Clone)");
+		Touch("PauseScreenButton");
+		Touch("PausePopUpHolder/MainMenuButton");
+		Do("wait 2");
+		Assert.Equal("LoadingAfterMiniGame", Game.Scene);
+		Do("wait 0.1");
+		Assert.Equal("MainScene", Game.Scene);
+		Assert.Equal(money + 1, VariablesManager.money);
+	}
+
 	// ---- Elevators ----
 
 	/// <summary>Jumps and lands the pet at this height beside the next elevator's blockade.</summary>

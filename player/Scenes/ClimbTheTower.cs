@@ -1,6 +1,7 @@
 // Scene table: climb the tower (ClimbTheTowerScript on a wider camera, the pet on the ground between the two walls,
 // the obstacle and diamond prefabs, the scrolling background, and the trigger under the camera that clears what
-// the climb leaves behind); the older frame's 3-D PlayButton (ButtonsScript) starts the game again.
+// the climb leaves behind); the older frame's 3-D buttons (ButtonsScript): PlayButton starts the game again, beside
+// it the exit, pause and tutorial buttons, and the tutorial, pause and final pop-up holders with their buttons.
 using UnityEngine;
 
 public static partial class SceneTable
@@ -11,8 +12,15 @@ public static partial class SceneTable
 		game.GetComponent<Camera>().orthographicSize = 9f;
 		Obj("Main Camera/DestroyWall").transform.localPosition = new Vector3(0f, -11f, 0f);
 		Add<WallScript>("Main Camera/DestroyWall");
-		Obj("PlayButton").tag = "Button";
-		Obj("PlayButton").GetComponent<Collider>();
+		foreach (string button in new[] { "PlayButton", "ExitButton", "PauseScreenButton", "TutorialScreenButton",
+			"TutorialHolder/TutorialContinueButton", "TutorialHolder/TutorialBackButton", "PausePopUpHolder/ResumeGameButton",
+			"PausePopUpHolder/RestartGamePauseButton", "PausePopUpHolder/MainMenuButton", "FinalPopUpHolder/RestartGameButton",
+			"FinalPopUpHolder/HomeScreenButton" })
+		{
+			Obj(button).tag = "Button";
+			Obj(button).GetComponent<Collider>();
+		}
+		Obj("FinalPopUpHolder/AnimationHolder/BlackPopUp/ScoreText").GetComponent<TextMesh>();
 
 		game.penguin = Obj("Penguin");
 		game.penguin.transform.position = new Vector3(0f, -8.4f, 0f);

@@ -1,5 +1,5 @@
-// Scene table: the bridge from a mini-game back to the main scene (its loader is not in the tree: the main scene is
-// loaded on the first frame), and the test mini-game (MiniGameTest, started with the player's load).
+// Scene table: the bridge from a mini-game back to the main scene (LoadingAfterMiniGame on the camera loads it), and
+// the test mini-game (MiniGameTest, started with the player's load).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,8 +7,7 @@ public static partial class SceneTable
 {
 	static void LoadingAfterMiniGame()
 	{
-		MainCamera();
-		Application.LoadLevel("MainScene");
+		MainCamera().AddComponent<LoadingAfterMiniGame>();
 	}
 
 	static void MiniGameTest()

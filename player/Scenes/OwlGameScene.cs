@@ -1,6 +1,6 @@
-// Scene table: the owl jump ("Lion and Spikes"): OwlGameScript on the camera with the spikes (TopWall) on it, the
-// pet with OwlScript on the first floor, the next floor (a trigger until the pet is above it) and the floor and coin
-// prefabs.
+// Scene table: the owl jump ("Lion and Spikes"): OwlGameScript on the camera with the spikes on its upper and lower
+// edges (TopWall, BottomWall: a missed jump falls on these), the pet with OwlScript on the first floor, the next floor
+// (a trigger until the pet is above it) and the floor and coin prefabs.
 using UnityEngine;
 
 public static partial class SceneTable
@@ -10,10 +10,13 @@ public static partial class SceneTable
 		OwlGameScript game = MiniGameFrame<OwlGameScript>();
 		GameObject cam = game.gameObject;
 		cam.transform.position = new Vector3(0f, 0f, -10f);
-		Transform spikes = cam.transform.Find("TopWall");
-		spikes.localPosition = new Vector3(0f, 4.5f, 10f);
-		spikes.localScale = new Vector3(6f, 0.5f, 1f);
-		spikes.GetComponent<BoxCollider2D>();
+		foreach (string wall in new[] { "TopWall", "BottomWall" })
+		{
+			Transform spikes = cam.transform.Find(wall);
+			spikes.localPosition = new Vector3(0f, wall == "TopWall" ? 4.5f : -4.5f, 10f);
+			spikes.localScale = new Vector3(6f, 0.5f, 1f);
+			spikes.GetComponent<BoxCollider2D>();
+		}
 
 		OwlFloor(Obj("Floor-0"), 0).transform.position = new Vector3(0f, -3f, 0f);
 		OwlFloor(Obj("Floor-1"), 1).transform.position = new Vector3(0f, 0.5f, 0f);

@@ -47,13 +47,14 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
-		/// <summary>The object under the player's touch this frame (set by the player's down/up with a path), as the engine's ray would find it.</summary>
+		/// <summary>The object under the player's touch this frame (set by the player's down/up with a path), as the engine's ray would find it
+		/// (not when hidden or on the Ignore Raycast layer).</summary>
 		public static Collider touched;
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
-			if (touched == null || !touched.enabled) return false;
+			if (touched == null || !touched.enabled || !touched.gameObject.activeInHierarchy || touched.gameObject.layer == LayerMask.NameToLayer("Ignore Raycast")) return false;
 			hitInfo.collider = touched;
 			hitInfo.point = touched.transform.position;
 			return true;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadingAfterMiniGame : MonoBehaviour
+{
+	void Start()
+	{
+		Application.LoadLevel("MainScene");
+	}
+}

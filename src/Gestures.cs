@@ -55,6 +55,13 @@ public class Gestures : MonoBehaviour
 		instance = this;
 	}
 
+	// The neck's place until a room sets its own (VariablesManager.GetNeckPosWithDelay).
+	void Start()
+	{
+		tempNeckPosition = neck.transform.position;
+		bottomNeckLimit = tempNeckPosition.y;
+	}
+
 	void Update()
 	{
 		// While the pet stands idle, it is checked every few seconds for a need to ask for.
@@ -72,9 +79,15 @@ public class Gestures : MonoBehaviour
 			Touched(hit.collider.gameObject);
 		}
 
+		if (initiateNeckDrag)
+		{
+			DragNeck();
+		}
+
 		if (Input.GetMouseButtonUp(0))
 		{
 			NoTickle();
+			ReleaseNeck();
 		}
 	}
 
@@ -95,6 +108,68 @@ public class Gestures : MonoBehaviour
 		else if (touched.name == "Lamp")
 		{
 			VariablesManager.Instance.RegulateLight();
+		}
+		else if (touched.name == "WatchVideoTreasureHolder")
+		{
+			// The chest asks for a video: its answer opens the chest's popup or says that none is available.
+			VariablesManager.Instance.treasureRewardCheck = 2;
+			AdsManager.Instance.IsVideoRewardAvailable("2");
+		}
+		else if (touched == neck)
+		{
+			GrabNeck();
+		}
+		else if (touched.transform.parent == transform)
+		{
+			PlayPartGesture(touched.name);
+		}
+	}
+
+	// The mouth bites, a leg hops, the stomach and an eye react; the state turns gestures off until it ends.
+	void PlayPartGesture(string part)
+	{
+		if (!gesturesEnabled)
+			return;
+
+		switch (part)
+		{
+			case "Mouth":
+				animator.Play("Bite");
+				break;
+			case "Leg":
+				animator.Play("LegHop");
+				SoundManager.Instance.Play_LegHop();
+				break;
+			case "Stomach":
+				animator.Play("Stomach");
+				break;
+			case "Eye":
+				animator.Play("Eye");
+				break;
+		}
+	}
+
+	// The neck follows the finger up, never below its place in the room (bottomNeckLimit), and goes back on release.
+	void GrabNeck()
+	{
+		if (gesturesEnabled)
+		{
+			initiateNeckDrag = true;
+		}
+	}
+
+	void DragNeck()
+	{
+		Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		neck.transform.position = new Vector3(tempNeckPosition.x, Mathf.Max(point.y, bottomNeckLimit), tempNeckPosition.z);
+	}
+
+	void ReleaseNeck()
+	{
+		if (initiateNeckDrag)
+		{
+			initiateNeckDrag = false;
+			neck.transform.position = tempNeckPosition;
 		}
 	}
 
@@ -155,9 +230,14 @@ public class Gestures : MonoBehaviour
 
 		if (gymWeight.activeSelf)
 		{
+			CancelBeginLiftingWeights();
 			gymWeight.SetActive(false);
 			gymWeightIcon.SetActive(true);
 			SoundManager.Instance.Stop_LiftingWeights();
+			if (VariablesManager.Instance.stopFitnessDrop)
+			{
+				VariablesManager.Instance.StopFillFitness();
+			}
 		}
 
 		gesturesEnabled = false;

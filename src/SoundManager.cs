@@ -115,6 +115,11 @@ public class SoundManager : MonoBehaviour
 		PlayMusic(gameplayMusicMiniGames2);
 	}
 
+	public void Play_LegHop()
+	{
+		PlayPetSound(legHop);
+	}
+
 	public void Play_LiftingWeights()
 	{
 		PlayPetSound(liftingWeights);

@@ -128,6 +128,52 @@ public class PetTests
 	}
 
 	[Fact]
+	public void FromTheWeightsToTheTreadmillFitnessFillsOnlyOnce()
+	{
+		Game.House(Needs(100, 100, 50, 100));
+		Game.Do("call VariablesManager EnterFitness");
+		Game.Do("down 0 0 3_Fitness/Weights/WeightsIcon");
+		Game.Do("wait 1");
+		Game.Do("down 0 0 3_Fitness/Threadmill_back");
+		Game.Do("wait 1");
+		Assert.False(Shown("Pet/GymWeight"));
+		int fitness = VariablesManager.Instance.fitness;
+		Game.Do("wait 2");
+		Assert.Equal(fitness + 10, VariablesManager.Instance.fitness);
+	}
+
+	[Fact]
+	public void EachPartOfThePetPlaysItsGestureWhileGesturesAreOnAndTheNeckStretchesUpAndReturns()
+	{
+		Game.House();
+		foreach (string[] part in new[] { new[] { "Mouth", "Bite" }, new[] { "Leg", "LegHop" }, new[] { "Stomach", "Stomach" }, new[] { "Eye", "Eye" } })
+		{
+			Game.Do("down 0 0 Pet/" + part[0]);
+			Game.Do("up 0 0");
+			Assert.Equal(part[1], State("Pet"));
+			Game.Do("send Pet OnStateEnter " + part[1]);
+			Assert.False(Gestures.Instance.gesturesEnabled);
+			Game.Do("down 0 0 Pet/" + (part[0] == "Mouth" ? "Eye" : "Mouth"));
+			Assert.Equal(part[1], State("Pet"));
+			Assert.Equal(part[0] == "Leg", SoundManager.Instance.legHop.isPlaying);
+			Game.Do("send Pet OnStateExit " + part[1]);
+			Assert.True(Gestures.Instance.gesturesEnabled);
+			Assert.False(SoundManager.Instance.legHop.isPlaying);
+		}
+		Transform neck = Game.Find("Pet/Neck").transform;
+		Game.Do("down 540 1056 Pet/Neck");
+		Game.Do("drag 540 1700");
+		Assert.True(Gestures.Instance.initiateNeckDrag);
+		Assert.Equal(4.85f, neck.position.y, 2);
+		Game.Do("drag 540 500");
+		Assert.Equal(1.5f, neck.position.y);
+		Game.Do("drag 540 1300");
+		Game.Do("up 540 1300");
+		Assert.False(Gestures.Instance.initiateNeckDrag);
+		Assert.Equal(new Vector3(0f, 1.5f, 0f), neck.position);
+	}
+
+	[Fact]
 	public void StrokingThePetFillsHappiness()
 	{
 		Game.House(Needs(50, 100, 100, 100));

@@ -74,11 +74,13 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void TreasureVideoOpensTheChestsAndAChosenCoinChestPays()
+	public void TouchingTheChestOpensItsPopupAndTheVideoOpensTheChestsWhereACoinChestPays()
 	{
 		Home();
 		ChestInTheLivingRoom();
 		Assert.True(Shown("1_LivingRoom/WatchVideoTreasureHolder"));
+		Game.Do("down 0 0 1_LivingRoom/WatchVideoTreasureHolder");
+		Assert.True(Shown("Canvas/PopUps/PopUpTreasureWatchVideo"));
 		Game.Do("call VariablesManager WatchVideoForTreasureButtonClicked");
 		Game.Do("wait 1");
 		Assert.True(Shown("Canvas/TreasureReward"));
@@ -111,14 +113,14 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void WithoutAVideoTheChestLeavesAndSaysVideoNotAvailable()
+	public void TouchingTheChestWithoutAVideoSendsItAwayAndSaysVideoNotAvailable()
 	{
 		Home();
 		ChestInTheLivingRoom();
 		RewardedAd.available = false;
 		try
 		{
-			Game.Do("call VariablesManager WatchVideoForTreasureButtonClicked");
+			Game.Do("down 0 0 1_LivingRoom/WatchVideoTreasureHolder");
 			Game.Do("wait 0.5");
 		}
 		finally { RewardedAd.available = true; }

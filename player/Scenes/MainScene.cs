@@ -18,7 +18,7 @@ public static partial class SceneTable
 
 		// The rooms: living room, kitchen, fitness (treadmill and weights), bedroom.
 		Obj("1_LivingRoom/Console").GetComponent<Collider>();
-		Hidden("1_LivingRoom/WatchVideoTreasureHolder");
+		Hidden("1_LivingRoom/WatchVideoTreasureHolder").GetComponent<Collider>();
 		Obj("2_Kitchen").transform.position = new Vector3(20f, 0f, 0f);
 		Obj("3_Fitness").transform.position = new Vector3(40f, 0f, 0f);
 		GameObject weightsIcon = Obj("3_Fitness/Weights/WeightsIcon");
@@ -30,7 +30,7 @@ public static partial class SceneTable
 		GameObject activeParrot = Hidden("ActiveParrot");
 		Obj("ParrotStand").transform.position = new Vector3(100f, 100f, 100f);
 
-		// The pet (touched through its collider): Animator with its state machine behaviours, Gestures, need-message cloud, shadow, neck, dumbbell.
+		// The pet (touched through its collider and its parts' colliders): Animator with its state machine behaviours, Gestures, need-message cloud, shadow, neck, dumbbell.
 		GameObject pet = Obj("Pet");
 		pet.GetComponent<Collider>();
 		Animator animator = pet.GetComponent<Animator>();
@@ -44,6 +44,9 @@ public static partial class SceneTable
 		gestures.animator = animator;
 		gestures.neck = Obj("Pet/Neck");
 		gestures.neck.transform.position = new Vector3(0f, 1.5f, 0f);
+		gestures.neck.GetComponent<Collider>();
+		foreach (string part in new[] { "Mouth", "Leg", "Stomach", "Eye" })
+			Obj("Pet/" + part).GetComponent<Collider>();
 		gestures.gymWeight = Hidden("Pet/GymWeight");
 		gestures.gymWeightIcon = weightsIcon;
 

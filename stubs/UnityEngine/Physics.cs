@@ -53,7 +53,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
-			if (touched == null || !touched.enabled) return false;
+			if (touched == null || !touched.enabled || !touched.gameObject.activeInHierarchy) return false;
 			hitInfo.collider = touched;
 			hitInfo.point = touched.transform.position;
 			return true;

@@ -188,6 +188,13 @@ public class AdsManager : MonoBehaviour
 		RequestInterstitial();
 	}
 
+	// Asked for once the tutorial is over. No network banner shows here (GlobalVariables.showZenvirixBanner stays off),
+	// so the house banner takes its place.
+	public void ShowBanner()
+	{
+		VariablesManager.Instance.CheckBannerExistence();
+	}
+
 	public void OpenPrivacyPolicy()
 	{
 		Application.OpenURL(privacyPolicyLink);

@@ -20,4 +20,12 @@ public class GetCoins : MonoBehaviour
 
 		gameObject.SetActive(false);
 	}
+
+	// The games room opened from here returns here when it closes (VariablesManager.CloseMiniGamesRoom).
+	public void ShowMiniGamesRoom()
+	{
+		VariablesManager.Instance.ShowMiniGamesRoom();
+		VariablesManager.Instance.currentLocationForEscapeButton = VariablesManager.location.GameRoomFromGetCoins;
+		gameObject.SetActive(false);
+	}
 }

@@ -17,5 +17,6 @@ public class InterstitialLink : MonoBehaviour
         Debug.Log(marketLink);
 
         VariablesManager.Instance.ClosePopup("PopUpInterstitial");
+        VariablesManager.Instance.currentLocationForEscapeButton = VariablesManager.Instance.previousLocationForEscapeButton;
     }
 }

@@ -650,6 +650,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 					tempHeadObject.SetActive (false);
 
 					activeIndex_WardrobeHead = -1;
+					earCovered = false;
 					
 					activeRoomInterface.Find ("ButtonBuy/BgImageSelection/OFF").GetComponent<Image> ().enabled = true;
 					activeRoomInterface.Find ("ButtonBuy/BgImageSelection/ON").GetComponent<Image> ().enabled = false;

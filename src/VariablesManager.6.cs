@@ -530,6 +530,10 @@ public partial class VariablesManager : MonoBehaviour
 
             Instance.transform.Find("GetCoins/InappHolder/RemoveAds/ImageDisabled").GetComponent<Image>().enabled = true;
         }
+        else
+        {
+            AdsManager.Instance.ShowBanner();
+        }
 	}
 	
 	void ClickOnThreadmillTutorial()

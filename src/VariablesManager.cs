@@ -19,6 +19,10 @@ public partial class VariablesManager : MonoBehaviour
 
 	private static VariablesManager instance;
 
+	private static bool savedMoneyRead;
+
+	private static bool startInterstitialShown;
+
 	public Transform transformCamera;
 
 	public Transform pet;
@@ -219,7 +223,12 @@ public partial class VariablesManager : MonoBehaviour
 
 		moneyText = transform.Find("ButtonShop/MoneyText").GetComponent<Text>();
 
-		money = PlayerPrefs.GetInt("Kinta", money);
+		//the saved coins are read once a run; after that the static, which survives scene loads, stands
+		if(!savedMoneyRead)
+		{
+			money = PlayerPrefs.GetInt("Kinta", money);
+			savedMoneyRead = true;
+		}
 
 		if(PlayerPrefs.HasKey("AllForLevel"))
 		{
@@ -282,6 +291,29 @@ public partial class VariablesManager : MonoBehaviour
 		{
 			StartCoroutine("DecreaseSleepiness");
 		}
+
+		//the cross-promotion picture of the start, once a launch, when its data has arrived
+		if(!startInterstitialShown && CrossPromotion.hasDataInterstitial)
+		{
+			startInterstitialShown = true;
+			CrossPromotion.Instance.InitializeStartInterstitial();
+			OpenPopup("PopUpInterstitial", location.Interstitial);
+		}
+	}
+
+	public void OpenOfferWall()
+	{
+		CrossPromotion.Instance.InitializeOfferWall(transform);
+		OpenPopup("PopUpCrossPromotionOfferWall", location.OfferWall);
+	}
+
+	void OpenPopup(string popupName, location popupLocation)
+	{
+		previousLocationForEscapeButton = currentLocationForEscapeButton;
+		currentLocationForEscapeButton = popupLocation;
+		transform.Find("PopUps/" + popupName).gameObject.SetActive(true);
+		EnableDisableGestureBlocker(true);
+		SoundManager.Instance.Play_PopupOpen();
 	}
 
 	public void ClosePopup(string popupName)

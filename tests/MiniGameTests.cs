@@ -38,6 +38,25 @@ public class MiniGameTests
 	}
 
 	[Fact]
+	public void TheGamesRoomOpenedFromGetCoinsGoesBackToGetCoinsByButtonOrEscape()
+	{
+		VariablesManager vm = Game.House();
+		Game.Do("call VariablesManager OpenGetCoins");
+		foreach (string close in new[] { "call VariablesManager CloseMiniGamesRoom", "key Escape" })
+		{
+			Game.Do("call GetCoins ShowMiniGamesRoom");
+			Assert.True(Game.Find("Canvas/GameRoom").activeSelf);
+			Assert.False(Game.Find("Canvas/GetCoins").activeSelf);
+			Game.Do(close);
+			Assert.False(Game.Find("Canvas/GameRoom").activeSelf);
+			Assert.True(Game.Find("Canvas/GetCoins").activeSelf);
+		}
+		Game.Do("key Escape");
+		Assert.False(Game.Find("Canvas/GetCoins").activeSelf);
+		Assert.Equal(VariablesManager.location.Default, vm.currentLocationForEscapeButton);
+	}
+
+	[Fact]
 	public void WithEnergyAtTheLimitTheMiniGameLoads()
 	{
 		MainScene(30);
@@ -288,17 +307,17 @@ public class MiniGameTests
 	}
 
 	[Fact]
-	public void TheTestMiniGameGivesRandomCoinsAndGoesBackToTheMainScene()
+	public void TheTestMiniGameGivesRandomCoinsThatStayWithASavedPet()
 	{
-		Game.Start("MiniGameTest");
-		VariablesManager.money = 100;
+		Game.House("Kinta=120");
+		Game.Do("load MiniGameTest");
 		Game.Do("call MiniGameTest AddSomeMoney");
 		int given = int.Parse(Text("Canvas/MoneyText").Replace("Money given: ", ""));
 		Assert.InRange(given, 5, 99);
 		Game.Do("call MiniGameTest ExitMiniGame");
 		Game.Do("wait 0.1");
 		Assert.Equal("MainScene", Game.Scene);
-		Assert.Equal(100 + given, VariablesManager.money);
+		Assert.Equal((120 + given).ToString(), Text("Canvas/ButtonShop/MoneyText"));
 	}
 
 	[Fact]

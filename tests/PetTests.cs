@@ -158,6 +158,7 @@ public class PetTests
 		Game.Do("wait 7");
 		Assert.Equal("20%", Need(2));
 		Assert.False(Shown("Canvas/Interface/Button4_Sleepiness"));
+		Assert.False(Shown("Canvas/Banner"));
 		foreach (string step in new[] { "call VariablesManager EnterKitchen", "call VariablesManager IncreaseHungerFullTutorial", "wait 4",
 			"call VariablesManager EnterBedroom", "wait 1", "call VariablesManager RegulateLight", "wait 6", "call VariablesManager RegulateLight",
 			"wait 4", "call VariablesManager EnterFitness", "wait 1", "down 0 0 3_Fitness/Weights/WeightsIcon", "wait 5", "down 0 0 3_Fitness/Threadmill_back", "wait 4",
@@ -172,6 +173,7 @@ public class PetTests
 		Assert.Equal("PopupLevelUpArrival", State("Canvas/NewLevelHolder"));
 		Assert.Equal("50%", Need(3));
 		Assert.True(Shown("Canvas/ButtonShop"));
+		Assert.True(Shown("Canvas/Banner"));
 	}
 
 	[Fact]

@@ -86,15 +86,22 @@ public class RecordingTests
 	}
 
 	[Fact]
-	public void WithAHeadItemCoveringTheEarsListeningShowsAs3()
+	public void WithHeadphonesOnListeningShowsAs3AndTakenOffAs1()
 	{
-		OpenRoomHearing(0.5f, 0f, 1f, 0.5f, 3f, 0f);
-		Game.Do("wait 0.1");
-		RoomsAndWardrobe.Instance.earCovered = true;
-		Game.Do("wait 0.9");
-		Assert.Equal(3, Talking);
-		Game.Do("wait 1.5");
-		Assert.Equal(2, Talking);
+		Microphone.wavPath = null;
+		foreach (int listening in new[] { 3, 1 })
+		{
+			Game.House();
+			Game.Do("call VariablesManager OpenWardrobe");
+			Game.Do("call RoomsAndWardrobe OpenItemCategory 18");
+			Game.Do("call RoomsAndWardrobe NextInCategory 1");
+			Game.Do("call RoomsAndWardrobe BuyCategoryItem");
+			if (listening == 1) Game.Do("call RoomsAndWardrobe BuyCategoryItem");
+			Game.Do("call VariablesManager CloseWardrobeShop");
+			Game.Do("call VariablesManager OpenRecordingRoom");
+			Game.Do("wait 0.1");
+			Assert.Equal(listening, Talking);
+		}
 	}
 
 	[Fact]

@@ -207,46 +207,59 @@ public class RewardsTests
 		Assert.Equal("https://www.example.com/privacy-policy", Application.lastOpenedURL);
 	}
 
-	[Fact]
-	public void OnlineTheOfferWallListsTheOtherAppsAndTheInterstitialShowsOneOfThem()
+	/// <summary>A returning player in the main scene, with the replacement cross-promotion server up during the launch.</summary>
+	static void HomeOnline()
 	{
 		string setting = WWW.promoServer;
 		HttpListener server = Serve();
 		try { Home(); }
 		finally { server.Close(); WWW.promoServer = setting; }
-		Game.Do("call CrossPromotion InitializeOfferWall Canvas");
+	}
+
+	[Fact]
+	public void OnlineTheOfferWallButtonListsTheOtherAppsAndEscapeClosesIt()
+	{
+		HomeOnline();
+		Game.Do("call VariablesManager OpenOfferWall");
+		Assert.True(Shown(OfferWall));
 		Assert.Equal(new[] { "Puzzle Garden", "Star Farm", "Pond Race" }, new[] { 1, 2, 3 }.Select(i => Text(Slots + i + "/Name")));
 		Assert.EndsWith("icons/starfarm.png", Game.Find(Slots + "2/Icon").GetComponent<RawImage>().texture.name);
 		string icon = Game.Find("Canvas/Interface/ButtonOfferWall/Icon").GetComponent<RawImage>().texture.name;
 		Game.Do("wait 3");
 		Assert.NotEqual(icon, Game.Find("Canvas/Interface/ButtonOfferWall/Icon").GetComponent<RawImage>().texture.name);
 		Assert.Contains("/icons/", icon);
-		Game.Do("call CrossPromotion InitializeStartInterstitial");
-		Assert.EndsWith("Portrait/puzzlegarden.png", Game.Find(Picture).GetComponent<RawImage>().texture.name);
-		Game.Do("call CrossPromotion InitializeExitInterstitial");
-		Assert.Contains("id=com.example.starfarm", Game.Find(Picture).GetComponent<InterstitialLink>().appLink);
+		Game.Do("key Escape");
+		Assert.False(Shown(OfferWall));
 	}
 
 	[Fact]
-	public void OfflineTheOfferWallKeepsItsOwnIconsAndEscapeOrGetAppCloseThePopups()
+	public void OfflineTheOfferWallKeepsItsOwnIconsAndEscapeClosesIt()
 	{
 		Home();
-		Assert.False(CrossPromotion.hasData);
-		Game.Do("call CrossPromotion InitializeOfferWall Canvas");
+		Game.Do("call VariablesManager OpenOfferWall");
+		Assert.True(Shown(OfferWall));
 		Assert.Equal("Cloud Hopper", Text(Slots + "4/Name"));
-		Game.Do("call CrossPromotion InitializeStartInterstitial");
-		Assert.Null(Game.Find(Picture).GetComponent<RawImage>().texture);
 		Assert.Equal("PuzzleGardenIcon", Game.Find("Canvas/Interface/ButtonOfferWall/Icon").GetComponent<RawImage>().texture.name);
 		Game.Do("wait 3");
 		Assert.Equal("StarFarmIcon", Game.Find("Canvas/Interface/ButtonOfferWall/Icon").GetComponent<RawImage>().texture.name);
-		// The popups' openers are not in the tree: the test opens them as they would.
-		Game.Find(OfferWall).SetActive(true);
-		VariablesManager.Instance.currentLocationForEscapeButton = VariablesManager.location.OfferWall;
 		Game.Do("key Escape");
 		Assert.False(Shown(OfferWall));
-		Game.Find("Canvas/PopUps/PopUpInterstitial").SetActive(true);
-		Game.Find(Picture).GetComponent<InterstitialLink>().appLink = Game.Find(Picture).GetComponent<InterstitialLink>().startInterstitialLink;
+		Assert.Equal(VariablesManager.location.Default, VariablesManager.Instance.currentLocationForEscapeButton);
+	}
+
+	[Fact]
+	public void TheCrossPromotionPictureShowsOnceALaunchAndGetAppClosesIt()
+	{
+		HomeOnline();
+		Assert.True(Shown("Canvas/PopUps/PopUpInterstitial"));
+		Assert.EndsWith("Portrait/puzzlegarden.png", Game.Find(Picture).GetComponent<RawImage>().texture.name);
 		Game.Do("call " + Picture + " GetApp");
+		Assert.False(Shown("Canvas/PopUps/PopUpInterstitial"));
+		Assert.Equal(VariablesManager.location.Default, VariablesManager.Instance.currentLocationForEscapeButton);
+		Game.Do("load LoadingAfterMiniGame");
+		Game.Do("wait 0.1");
+		Assert.False(Shown("Canvas/PopUps/PopUpInterstitial"));
+		Home();
 		Assert.False(Shown("Canvas/PopUps/PopUpInterstitial"));
 	}
 

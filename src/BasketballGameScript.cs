@@ -199,7 +199,7 @@ public class BasketballGameScript : MonoBehaviour
         basketball.GetComponent<Rigidbody2D>().WakeUp();
         basketball.GetComponent<Rigidbody2D>().velocity = ballVelocity;
         
-        canLaunchBall = true;
+        canLaunchBall = basketball.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Static;
 
         MiniGameManager.Instance.StartMeasureTime();
 

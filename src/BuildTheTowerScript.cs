@@ -224,7 +224,7 @@ public class BuildTheTowerScript : MonoBehaviour
     IEnumerator MoveHookCoroutine()
     {
         Vector3 targetPos = new Vector3(topElemHolder.transform.position.x, Camera.main.transform.position.y + Camera.main.orthographicSize, topElemHolder.transform.position.z);
-        while (topElemHolder.transform.position.y != targetPos.y)
+        while (!Mathf.Approximately(topElemHolder.transform.position.y, Camera.main.transform.position.y + Camera.main.orthographicSize))
         {
             topElemHolder.transform.position = new Vector3(topElemHolder.transform.position.x, Mathf.MoveTowards(topElemHolder.transform.position.y, Camera.main.transform.position.y + Camera.main.orthographicSize, Time.deltaTime * 10), topElemHolder.transform.position.z);
             yield return null;
@@ -319,6 +319,7 @@ public class BuildTheTowerScript : MonoBehaviour
         else
         {
             currentBoxes = null;
+            numOfCreatedElements = 0;
         }
 
         ButtonsScript.Instance.AddScore(numOfCreatedElements);

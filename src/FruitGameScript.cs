@@ -284,7 +284,7 @@ public class FruitGameScript : MonoBehaviour
             }
             else
             {
-                if (!basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled)
+                if (!basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled && !basket.Find("FruitBasketFull").GetComponent<SpriteRenderer>().enabled)
                 {
                     basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled = true;
                 }

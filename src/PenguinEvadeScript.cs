@@ -96,11 +96,11 @@ public class PenguinEvadeScript : MonoBehaviour
 	{
 		for(int i = 0; i < count; i++)
 		{
-			int randomIndex = Random.Range(0, obstaclePrefabs.Length);
+			int randomIndex = Random.Range(obstacleRange[0], obstacleRange[1]);
 
 			while(obstacleIndexes.Contains(randomIndex))
 			{
-				randomIndex = Random.Range(0, obstaclePrefabs.Length);
+				randomIndex = Random.Range(obstacleRange[0], obstacleRange[1]);
 			}
 
 			float cameraYpos = obstacles.Count == 0 ? Camera.main.transform.position.y + Camera.main.orthographicSize - obstaclePrefabs[randomIndex].transform.Find("StartPos").transform.localPosition.y : obstacles.LastOrDefault().transform.Find("EndPos").transform.position.y - obstaclePrefabs[randomIndex].transform.Find("StartPos").transform.localPosition.y;

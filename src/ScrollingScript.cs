@@ -20,7 +20,7 @@ public class ScrollingScript : MonoBehaviour
         }
 
         backgroundPart = backgroundPart.OrderBy(
-            t => t.position.y
+            t => isHorizontal ? t.position.x : t.position.y
         ).ToList();
     }
 

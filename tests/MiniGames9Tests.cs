@@ -114,6 +114,17 @@ public class MiniGames9Tests
 		Assert.Equal(money + 1, PlayerPrefs.GetInt("Kinta"));
 	}
 
+	[Fact]
+	public void BasketballResumeWhileTheBallFliesDoesNotThrowItAgain()
+	{
+		Play<BasketballGameScript>("BasketballGameScene");
+		Rigidbody2D ball = Game.Find("Basketball").GetComponent<Rigidbody2D>();
+		Do("down 540 500", "drag 540 300", "up 540 300");
+		Vector2 thrown = ball.velocity;
+		Do("call BasketballGameScript PauseGame 1", "call BasketballGameScript ResumeGame 1", "down 540 500", "drag 540 100", "up 540 100");
+		Assert.Equal(thrown, ball.velocity);
+	}
+
 	// ---- Build the Tower ----
 
 	static void Land(BuildTheTowerScript game, GameObject on, params int[] lost)
@@ -168,6 +179,29 @@ public class MiniGames9Tests
 		Do("wait 0.1");
 		Assert.True(GameOverShown);
 		Assert.False(MiniGameManager.Instance.canPlay);
+	}
+
+	[Fact]
+	public void BuildTheTowerRowThatLandsBesideTheTowerScoresNothingAndEndsTheGame()
+	{
+		BuildTheTowerScript game = Play<BuildTheTowerScript>("BuildTheTower");
+		Land(game, Game.Find("Ground/GroundBoxes"));
+		Land(game, game.previousBoxes[0], 0, 1, 2, 3, 4, 5, 6, 7);
+		Assert.Equal("8", Text(Ui + "Score"));
+		Assert.True(GameOverShown);
+	}
+
+	[Fact]
+	public void BuildTheTowerHookRaisedWhileTheCameraClimbsCarriesTheNextRowAgain()
+	{
+		BuildTheTowerScript game = Play<BuildTheTowerScript>("BuildTheTower");
+		Land(game, Game.Find("Ground/GroundBoxes"));
+		Do("down 500 500");
+		foreach (GameObject box in game.currentBoxes) box.transform.position = new Vector3(box.transform.position.x, 0f, 0f);
+		EngineLoop.Send(game.currentBoxes[0], "OnCollisionEnter2D", new Collision2D(game.previousBoxes[0]));
+		Do("wait 0.5");
+		Land(game, game.previousBoxes[0]);
+		Assert.Equal(4f, Game.Find("Main Camera/GameHolder/TopElements").transform.localPosition.y, 3);
 	}
 
 	[Fact]

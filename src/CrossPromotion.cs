@@ -99,7 +99,7 @@ public class CrossPromotion : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        if (www.isDone)
+        if (www.isDone && www.error == null)
         {
             internetOn = true;
         }
@@ -117,7 +117,7 @@ public class CrossPromotion : MonoBehaviour
     {
         if (internetOn)
         {
-            WWW www = new WWW("http://www.crosspromo.example/content/CrossPromotionUnity/Android/offerwall.xml");
+            WWW www = new WWW("https://www.crosspromo.example/content/CrossPromotionUnity/Android/offerwall.xml");
             SetTimer();
             while (!www.isDone && !timerExpired)
             {
@@ -144,7 +144,7 @@ public class CrossPromotion : MonoBehaviour
                         GameOfferWall AppForPromotion = new GameOfferWall { appName = av.SelectSingleNode("name").InnerText };
                         AppForPromotion.appLink = av.SelectSingleNode("link").InnerText;
 
-                        string iconTexName = "http://www.crosspromo.example/content/CrossPromotionUnity/Android/icons/" + av.SelectSingleNode("icon").InnerText + ".png";
+                        string iconTexName = "https://www.crosspromo.example/content/CrossPromotionUnity/Android/icons/" + av.SelectSingleNode("icon").InnerText + ".png";
                         Debug.Log(iconTexName);
                         WWW iconTex = new WWW(Uri.EscapeUriString(iconTexName));
                         SetTimer();
@@ -187,7 +187,7 @@ public class CrossPromotion : MonoBehaviour
     {
         if (internetOn)
         {
-            WWW www = new WWW("http://www.crosspromo.example/content/CrossPromotionUnity/Android/interstitial.xml");
+            WWW www = new WWW("https://www.crosspromo.example/content/CrossPromotionUnity/Android/interstitial.xml");
             SetTimer();
             while (!www.isDone && !timerExpired)
             {
@@ -223,7 +223,7 @@ public class CrossPromotion : MonoBehaviour
                             
                             GameInterstitial appStartInterstitial = new GameInterstitial { appLink = appStartNode.SelectSingleNode("link").InnerText };
                             
-                            string interstitialTexStartName = "http://www.crosspromo.example/content/CrossPromotionUnity/Android/interstitial/Portrait/" + appStartNode.SelectSingleNode("interstitial").InnerText +".png";
+                            string interstitialTexStartName = "https://www.crosspromo.example/content/CrossPromotionUnity/Android/interstitial/Portrait/" + appStartNode.SelectSingleNode("interstitial").InnerText +".png";
                             WWW interstitialTexStart = new WWW(Uri.EscapeUriString(interstitialTexStartName));
 
                             SetTimer();
@@ -242,7 +242,7 @@ public class CrossPromotion : MonoBehaviour
                             }
 
                             GameInterstitial appExitInterstitial = new GameInterstitial { appLink = appExitNode.SelectSingleNode("link").InnerText };
-                            string interstitialTexExitName = "http://www.crosspromo.example/content/CrossPromotionUnity/Android/interstitial/Portrait/" + appExitNode.SelectSingleNode("interstitial").InnerText + ".png";
+                            string interstitialTexExitName = "https://www.crosspromo.example/content/CrossPromotionUnity/Android/interstitial/Portrait/" + appExitNode.SelectSingleNode("interstitial").InnerText + ".png";
                             WWW interstitialTexExit = new WWW(Uri.EscapeUriString(interstitialTexExitName));
 
                             SetTimer();

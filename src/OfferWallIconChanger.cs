@@ -3,7 +3,7 @@
  * timePeriodOfChange seconds. OnEnable picks a coroutine: CrossPromotion's downloaded game icons
  * when both internetOn and hasData are set, otherwise the inspector listOfIcons. Both loops share
  * currentIconNumber, and it is never reset, so cycling resumes from the stored position after a
- * disable and enable.
+ * disable and enable, or from the first icon when the downloaded list is shorter than that position.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -52,6 +52,11 @@ public class OfferWallIconChanger : MonoBehaviour
 
     IEnumerator ChangeIconOnline()
     {
+        if (currentIconNumber >= CrossPromotion.ListGamesOfferWall.Count)
+        {
+            currentIconNumber = 0;
+        }
+
         iconHolder.texture = CrossPromotion.ListGamesOfferWall[currentIconNumber].appIcon;
 
         // Advance, wrapping to 0 after the last entry; with 3 icons the order shown is 0, 1, 2, 0,

@@ -419,7 +419,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 				requiredLevel = bedroomShelves [tempIndex].requiredLevel;
 				price = bedroomShelves [tempIndex].price;
 				purchased = bedroomShelves [tempIndex].purchased;
-				boughtItemForAnalytics = "Bedroom_WallAccessories";
+				boughtItemForAnalytics = "Bedroom_Shelves";
 				break;
 			case Category.Bedroom_BedSheets:
 				tempActiveIndex = activeIndex_BedroomBedSheets;

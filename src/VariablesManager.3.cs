@@ -634,7 +634,7 @@ public partial class VariablesManager : MonoBehaviour {
 	{
 		int tempFitness = 0;
 
-		while (stopFitnessDrop && fitness <= 100) 
+		while (stopFitnessDrop && fitness < 100) 
 		{
 			if (tempFitness >= 20) 
 			{
@@ -654,8 +654,8 @@ public partial class VariablesManager : MonoBehaviour {
             
 			yield return new WaitForSeconds (fitnessFillRate);
 			fillFitness.fillAmount += 0.01f;
-            percentFitness.text = fitness.ToString() + "%";
             fitness += 1;
+            percentFitness.text = fitness.ToString() + "%";
             UpdateExp(1);
         }
 

@@ -405,6 +405,7 @@ public partial class VariablesManager : MonoBehaviour
                         this.hunger = 100;
                         SetHungerValue(100);
                         fillHunger.transform.parent.GetComponent<Image>().color = new Color(0.73f, 1f, 0f);
+                        CancelInvoke("SatietyFinished");
                         Invoke("SatietyFinished", satietyPeriod - (int)differenceInTimeSatiety.TotalSeconds);
                         satietyActive = true;
                     }

@@ -252,6 +252,14 @@ public class FoodTests
 		Game.Do("resume");
 		Assert.True(vm.satietyActive);
 		Assert.Equal("100%", Hunger);
+		for (int i = 0; i < 2; i++)
+		{
+			Game.Do("pause");
+			PlayerPrefs.SetString("SatietyActive", DateTime.Now.AddSeconds(-14300).ToString());
+			Game.Do("resume");
+		}
+		Game.Do("wait 250");
+		Assert.Equal("99%", Hunger);
 		Game.Do("pause");
 		PlayerPrefs.SetString("SatietyActive", DateTime.Now.AddHours(-5).ToString());
 		Game.Do("resume");

@@ -144,12 +144,12 @@ public class PetTests
 		Game.Do("down 0 0 3_Fitness/Weights/WeightsIcon");
 		Assert.True(Shown("Pet/GymWeight"));
 		Game.Do("wait 4.7");
-		Assert.Equal("80%", Need(3));
+		Assert.Equal("81%", Need(3));
 		Game.Do("wait 1");
 		Assert.Equal("94%", Need(2));
 		Game.Do("wait 4");
 		Assert.Equal("100%", Need(3));
-		Assert.Equal("88%", Need(2));
+		Assert.Equal("94%", Need(2));
 		Assert.False(Shown("Pet/GymWeight"));
 		Assert.True(Shown("3_Fitness/Weights/WeightsIcon"));
 		Assert.False(vm.stopFitnessDrop);

@@ -223,7 +223,6 @@ public class BuildTheTowerScript : MonoBehaviour
 
     IEnumerator MoveHookCoroutine()
     {
-        Vector3 targetPos = new Vector3(topElemHolder.transform.position.x, Camera.main.transform.position.y + Camera.main.orthographicSize, topElemHolder.transform.position.z);
         while (!Mathf.Approximately(topElemHolder.transform.position.y, Camera.main.transform.position.y + Camera.main.orthographicSize))
         {
             topElemHolder.transform.position = new Vector3(topElemHolder.transform.position.x, Mathf.MoveTowards(topElemHolder.transform.position.y, Camera.main.transform.position.y + Camera.main.orthographicSize, Time.deltaTime * 10), topElemHolder.transform.position.z);

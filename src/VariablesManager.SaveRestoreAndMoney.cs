@@ -735,7 +735,7 @@ public partial class VariablesManager : MonoBehaviour
         {
             while (tempCurrentExp <= currentExp)
             {
-                expFill.fillAmount = (float)tempCurrentExp / expNeeded;
+                expFill.fillAmount = tempCurrentExp / expNeeded;
                 tempCurrentExp += expNeeded * Time.deltaTime;
                 yield return null;
             }
@@ -753,7 +753,7 @@ public partial class VariablesManager : MonoBehaviour
         {
             while (tempCurrentExp < currentExp)
             {
-                expFill.fillAmount = (float)tempCurrentExp / expNeeded;
+                expFill.fillAmount = tempCurrentExp / expNeeded;
                 tempCurrentExp += expNeeded * Time.deltaTime;
                 // Level up
                 if (tempCurrentExp >= expNeeded)

@@ -323,22 +323,22 @@ public partial class VariablesManager : MonoBehaviour
             else
             {
                 Debug.Log("!!!!-- malo proslo, ovde ce valjda da udje");
-                int addHappinessDropRate = (int)differenceInTime.TotalSeconds;
+                int secondsPassed = (int)differenceInTime.TotalSeconds;
                 int currentHappiness = PlayerPrefs.GetInt("Happiness");
                 int currentHunger = PlayerPrefs.GetInt("Hunger");
                 int currentFitness = PlayerPrefs.GetInt("Fitness");
                 int currentSleepiness = PlayerPrefs.GetInt("Sleepiness");
-                int happinessDrop = (int)(addHappinessDropRate / happinessDropRate);
-                int hungerDrop = (int)(addHappinessDropRate / hungerDropRate);
-                int fitnessDrop = (int)(addHappinessDropRate / fitnessDropRate);
+                int happinessDrop = (int)(secondsPassed / happinessDropRate);
+                int hungerDrop = (int)(secondsPassed / hungerDropRate);
+                int fitnessDrop = (int)(secondsPassed / fitnessDropRate);
                 int sleepinessDrop;
                 if(lightON == 1)
                 {
-                    sleepinessDrop = (int)(addHappinessDropRate / sleepinessDropRate);
+                    sleepinessDrop = (int)(secondsPassed / sleepinessDropRate);
                 }
                 else
                 {
-                    sleepinessDrop = (int)(addHappinessDropRate / sleepinessFillRate);
+                    sleepinessDrop = (int)(secondsPassed / sleepinessFillRate);
                 }
                 Debug.Log("!!!!-- happines: " + currentHappiness + ", drop value: " + happinessDrop);
                 Debug.Log("!!!!-- hunger: " + currentHunger + ", drop value: " + hungerDrop);

@@ -344,50 +344,50 @@ public partial class VariablesManager : MonoBehaviour
                 Debug.Log("!!!!-- hunger: " + currentHunger + ", drop value: " + hungerDrop);
                 Debug.Log("!!!!-- fintes: " + currentFitness + ", drop value: " + fitnessDrop);
                 Debug.Log("!!!!-- sleepines: " + currentSleepiness + ", drop value: " + sleepinessDrop);
-                int happiness = (currentHappiness - happinessDrop);
-                int hunger = (currentHunger - hungerDrop);
-                int fitness = (currentFitness - fitnessDrop);
-                int sleepiness;
+                int newHappiness = (currentHappiness - happinessDrop);
+                int newHunger = (currentHunger - hungerDrop);
+                int newFitness = (currentFitness - fitnessDrop);
+                int newSleepiness;
                 if (lightON == 1)
                 {
-                    sleepiness = (currentSleepiness - sleepinessDrop);
+                    newSleepiness = (currentSleepiness - sleepinessDrop);
                 }
                 else
                 {
-                    sleepiness = (currentSleepiness + sleepinessDrop);
+                    newSleepiness = (currentSleepiness + sleepinessDrop);
                     UpdateExp(sleepinessDrop);
                 }
-                if (happiness < 0 || happiness > 100)
+                if (newHappiness < 0 || newHappiness > 100)
                 {
-                    happiness = 0;
+                    newHappiness = 0;
                 }
-                if (hunger < 0 || hunger > 100)
+                if (newHunger < 0 || newHunger > 100)
                 {
-                    hunger = 0;
+                    newHunger = 0;
                 }
-                if (fitness < 0 || fitness > 100)
+                if (newFitness < 0 || newFitness > 100)
                 {
-                    fitness = 0;
+                    newFitness = 0;
                 }
-                if (sleepiness < 0)
+                if (newSleepiness < 0)
                 {
-                    sleepiness = 0;
+                    newSleepiness = 0;
                 }
-                else if(sleepiness > 100)
+                else if(newSleepiness > 100)
                 {
                     if (lightON == 1)
                     {
-                        sleepiness = 0;
+                        newSleepiness = 0;
                     }
                     else
                     {
-                        sleepiness = 100;
+                        newSleepiness = 100;
                     }
                 }
-                SetHappinessValue(happiness);
-                SetHungerValue(hunger);
-                SetFitnessValue(fitness);
-                SetSleepinessValue(sleepiness);
+                SetHappinessValue(newHappiness);
+                SetHungerValue(newHunger);
+                SetFitnessValue(newFitness);
+                SetSleepinessValue(newSleepiness);
 
                 if (PlayerPrefs.HasKey("SatietyActive"))
                 {
@@ -395,14 +395,14 @@ public partial class VariablesManager : MonoBehaviour
                     TimeSpan differenceInTimeSatiety = (DateTime.Parse(currentDateTimeString) - DateTime.Parse(PlayerPrefs.GetString("SatietyActive")));
                     if(differenceInTimeSatiety.TotalDays > 1)
                     {
-                        this.hunger = 0;
+                        hunger = 0;
                         SetHungerValue(0);
                         SatietyFinished();
                         satietyActive = false;
                     }
                     else if(differenceInTimeSatiety.TotalSeconds < satietyPeriod)
                     {
-                        this.hunger = 100;
+                        hunger = 100;
                         SetHungerValue(100);
                         fillHunger.transform.parent.GetComponent<Image>().color = new Color(0.73f, 1f, 0f);
                         CancelInvoke("SatietyFinished");
@@ -418,7 +418,7 @@ public partial class VariablesManager : MonoBehaviour
                             currentHungerSatiety = 0;
                         }
                         SetHungerValue(currentHungerSatiety);
-                        this.hunger = currentHungerSatiety;
+                        hunger = currentHungerSatiety;
                         SatietyFinished();
                         satietyActive = false;
                     }
@@ -429,14 +429,14 @@ public partial class VariablesManager : MonoBehaviour
                     TimeSpan differenceInTimeInsomnia = (DateTime.Parse(currentDateTimeString) - DateTime.Parse(PlayerPrefs.GetString("InsomniaActive")));
                     if (differenceInTimeInsomnia.TotalDays > 1)
                     {
-                        this.sleepiness = 0;
+                        sleepiness = 0;
                         SetSleepinessValue(0);
                         InsomniaFinished();
                         insomniaActive = false;
                     }
                     else if (differenceInTimeInsomnia.TotalSeconds < insomniaPeriod)
                     {
-                        this.sleepiness = 100;
+                        sleepiness = 100;
                         SetSleepinessValue(100);
                         fillSleepiness.transform.parent.GetComponent<Image>().color = new Color(0.73f, 1f, 0f);
                         insomniaActive = true;
@@ -450,7 +450,7 @@ public partial class VariablesManager : MonoBehaviour
                             currentSleepinessInsomnia = 0;
                         }
                         SetSleepinessValue(currentSleepinessInsomnia);
-                        this.sleepiness = currentSleepinessInsomnia;
+                        sleepiness = currentSleepinessInsomnia;
                         InsomniaFinished();
                         insomniaActive = false;
                     }

@@ -743,8 +743,8 @@ public partial class VariablesManager : MonoBehaviour
             expText.text = level.ToString();
 
             expFill.fillAmount = (float)currentExp / expNeeded;
-            string allForLevel2 = level.ToString() + "_" + currentExp.ToString() + "_" + expNeeded.ToString();
-            PlayerPrefs.SetString("AllForLevel", allForLevel2);
+            string allForLevel = level.ToString() + "_" + currentExp.ToString() + "_" + expNeeded.ToString();
+            PlayerPrefs.SetString("AllForLevel", allForLevel);
             PlayerPrefs.Save();
             yield break;
         }

@@ -245,19 +245,19 @@ public partial class VariablesManager : MonoBehaviour {
             StartCoroutine(LoadMiniGame(openMiniGameName));
         } else
         {
-            Transform buttonsHolder = transform.Find("GameRoom/InsufficientEnergy/AnimationHolder/Body/ButtonsHolder/DrinkPotion");
+            Transform drinkPotionButton = transform.Find("GameRoom/InsufficientEnergy/AnimationHolder/Body/ButtonsHolder/DrinkPotion");
 
             if(FoodManager.Instance.numberOfEnergyPotions > 0)
             {
-                buttonsHolder.Find("QuantityBg").gameObject.SetActive(true);
-                buttonsHolder.Find("QuantityBg/QuantityText").GetComponent<Text>().text = FoodManager.Instance.numberOfEnergyPotions.ToString();
-                buttonsHolder.Find("PriceBg").gameObject.SetActive(false);
+                drinkPotionButton.Find("QuantityBg").gameObject.SetActive(true);
+                drinkPotionButton.Find("QuantityBg/QuantityText").GetComponent<Text>().text = FoodManager.Instance.numberOfEnergyPotions.ToString();
+                drinkPotionButton.Find("PriceBg").gameObject.SetActive(false);
             }
             else
             {
-                buttonsHolder.Find("QuantityBg").gameObject.SetActive(false);
-                buttonsHolder.Find("PriceBg/PriceText").GetComponent<Text>().text = FoodManager.Instance.priceOfEnergyPotion.ToString();
-                buttonsHolder.Find("PriceBg").gameObject.SetActive(true);
+                drinkPotionButton.Find("QuantityBg").gameObject.SetActive(false);
+                drinkPotionButton.Find("PriceBg/PriceText").GetComponent<Text>().text = FoodManager.Instance.priceOfEnergyPotion.ToString();
+                drinkPotionButton.Find("PriceBg").gameObject.SetActive(true);
             }
 
             SoundManager.Instance.Play_PopupOpen();

@@ -570,39 +570,39 @@ public partial class VariablesManager : MonoBehaviour {
         StopCoroutine ("DecreaseHunger");
 		stopHungerDrop = true;
 
-		int natity = 0;
+		int hungerGain = 0;
 
 		switch (type) 
 		{
 		case 1:
-			natity = 10;
+			hungerGain = 10;
                 UpdateExp(FoodManager.Instance.priceType1 * 3);
 			break;
 		case 2:
-			natity = 20;
+			hungerGain = 20;
                 UpdateExp(FoodManager.Instance.priceType2 * 3);
 			break;
 		case 3:
-			natity = 40;
+			hungerGain = 40;
                 UpdateExp(FoodManager.Instance.priceType3 * 3);
 			break;
 		case 4:
-			natity = 25;
+			hungerGain = 25;
                 UpdateExp(FoodManager.Instance.priceType1_specials * 3);
 			break;
 		case 5:
-			natity = 45;
+			hungerGain = 45;
                 UpdateExp(FoodManager.Instance.priceType2_specials * 3);
 			break;
 		case 6:
-			natity = 90;
+			hungerGain = 90;
                 UpdateExp(FoodManager.Instance.priceType3_specials * 3);
 			break;
 		}
 
 		int tempHunger = hunger;
 
-		hunger += natity;
+		hunger += hungerGain;
 
 		if (hunger > 100)
 			hunger = 100;

@@ -632,13 +632,13 @@ public partial class VariablesManager : MonoBehaviour {
 
 	IEnumerator IncreaseFitness()
 	{
-		int tempFitness = 0;
+		int stepsSinceHungerDrop = 0;
 
 		while (stopFitnessDrop && fitness < 100) 
 		{
-			if (tempFitness >= 20) 
+			if (stepsSinceHungerDrop >= 20) 
 			{
-				tempFitness = 0;
+				stepsSinceHungerDrop = 0;
 
                 if (!satietyActive)
                 {
@@ -646,7 +646,7 @@ public partial class VariablesManager : MonoBehaviour {
                 }
             }
 
-			tempFitness += 1;
+			stepsSinceHungerDrop += 1;
 
             if((fitness >= limitForFitness) && fillFitness.transform.parent.Find("RedOverlay").GetComponent<Image>().color != Color.white) {
                 fillFitness.transform.parent.Find("RedOverlay").GetComponent<Animator>().Play("RedOverlayToWhite");

@@ -888,11 +888,11 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 		}
 
 		if (PlayerPrefs.HasKey("PARR_Seen")) {
-			string[] paa = PlayerPrefs.GetString ("PARR_Seen").Split ('#');
+			string[] PARRSeen = PlayerPrefs.GetString ("PARR_Seen").Split ('#');
 			for (int i = 0; i < parrots.Count; i++) {
 				p = parrots [i];
-				if (i < paa.Length) {
-					p.seen = int.Parse (paa [i]);
+				if (i < PARRSeen.Length) {
+					p.seen = int.Parse (PARRSeen [i]);
 				}
 				parrots [i] = p;
 			}

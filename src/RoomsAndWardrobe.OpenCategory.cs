@@ -24,9 +24,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_LivingRoom.parent = transform.Find("LivingRoomShop/ButtonChair");
 			selected_LivingRoom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_LivingRoom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled)
+			if (!selected_LivingRoom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled = true;
+				selected_LivingRoom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 1:
@@ -39,9 +39,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_LivingRoom.parent = transform.Find("LivingRoomShop/ButtonCarpet");
 			selected_LivingRoom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_LivingRoom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled)
+			if (!selected_LivingRoom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled = true;
+				selected_LivingRoom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 2:
@@ -54,9 +54,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_LivingRoom.parent = transform.Find("LivingRoomShop/ButtonPicture");
 			selected_LivingRoom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_LivingRoom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled)
+			if (!selected_LivingRoom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled = true;
+				selected_LivingRoom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 3:
@@ -69,9 +69,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_LivingRoom.parent = transform.Find("LivingRoomShop/ButtonWall");
 			selected_LivingRoom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_LivingRoom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled)
+			if (!selected_LivingRoom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled = true;
+				selected_LivingRoom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 19:
@@ -84,9 +84,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_LivingRoom.parent = transform.Find("LivingRoomShop/ButtonTV");
 			selected_LivingRoom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_LivingRoom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled)
+			if (!selected_LivingRoom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_LivingRoom).GetComponent<Image>())).enabled = true;
+				selected_LivingRoom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 4:
@@ -99,9 +99,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Kitchen.parent = transform.Find("KitchenShop/ButtonPlate");
 			selected_Kitchen.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Kitchen.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled)
+			if (!selected_Kitchen.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled = true;
+				selected_Kitchen.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 5:
@@ -114,9 +114,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Kitchen.parent = transform.Find("KitchenShop/ButtonFridge");
 			selected_Kitchen.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Kitchen.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled)
+			if (!selected_Kitchen.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled = true;
+				selected_Kitchen.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 6:
@@ -129,9 +129,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Kitchen.parent = transform.Find("KitchenShop/ButtonTableCloth");
 			selected_Kitchen.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Kitchen.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled)
+			if (!selected_Kitchen.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled = true;
+				selected_Kitchen.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 7:
@@ -144,9 +144,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Kitchen.parent = transform.Find("KitchenShop/ButtonWall");
 			selected_Kitchen.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Kitchen.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled)
+			if (!selected_Kitchen.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Kitchen).GetComponent<Image>())).enabled = true;
+				selected_Kitchen.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 8:
@@ -159,9 +159,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Fitness.parent = transform.Find("FitnessShop/ButtonEquipment");
 			selected_Fitness.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Fitness.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Fitness).GetComponent<Image>())).enabled)
+			if (!selected_Fitness.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Fitness).GetComponent<Image>())).enabled = true;
+				selected_Fitness.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 9:
@@ -174,9 +174,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Fitness.parent = transform.Find("FitnessShop/ButtonWeights");
 			selected_Fitness.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Fitness.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Fitness).GetComponent<Image>())).enabled)
+			if (!selected_Fitness.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Fitness).GetComponent<Image>())).enabled = true;
+				selected_Fitness.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 10:
@@ -189,9 +189,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Fitness.parent = transform.Find("FitnessShop/ButtonWall");
 			selected_Fitness.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Fitness.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Fitness).GetComponent<Image>())).enabled)
+			if (!selected_Fitness.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Fitness).GetComponent<Image>())).enabled = true;
+				selected_Fitness.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 11:
@@ -204,9 +204,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Bedroom.parent = transform.Find("BedroomShop/ButtonLamp");
 			selected_Bedroom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Bedroom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled)
+			if (!selected_Bedroom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled = true;
+				selected_Bedroom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 12:
@@ -219,9 +219,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Bedroom.parent = transform.Find("BedroomShop/ButtonShelf");
 			selected_Bedroom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Bedroom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled)
+			if (!selected_Bedroom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled = true;
+				selected_Bedroom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 13:
@@ -234,9 +234,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Bedroom.parent = transform.Find("BedroomShop/ButtonPillowAndSheets");
 			selected_Bedroom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Bedroom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled)
+			if (!selected_Bedroom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled = true;
+				selected_Bedroom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 14:
@@ -249,9 +249,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Bedroom.parent = transform.Find("BedroomShop/ButtonWall");
 			selected_Bedroom.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Bedroom.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled)
+			if (!selected_Bedroom.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Bedroom).GetComponent<Image>())).enabled = true;
+				selected_Bedroom.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 15:
@@ -264,9 +264,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Wardrobe.parent = transform.Find("WardrobeShop/ButtonSkin");
 			selected_Wardrobe.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Wardrobe.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled)
+			if (!selected_Wardrobe.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled = true;
+				selected_Wardrobe.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 16:
@@ -279,9 +279,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Wardrobe.parent = transform.Find("WardrobeShop/ButtonEyes");
 			selected_Wardrobe.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Wardrobe.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled)
+			if (!selected_Wardrobe.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled = true;
+				selected_Wardrobe.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 17:
@@ -297,9 +297,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Wardrobe.parent = transform.Find("WardrobeShop/ButtonClothes");
 			selected_Wardrobe.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Wardrobe.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled)
+			if (!selected_Wardrobe.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled = true;
+				selected_Wardrobe.GetComponent<Image>().enabled = true;
 			}
 			break;
 		case 18:
@@ -315,9 +315,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			selected_Wardrobe.parent = transform.Find("WardrobeShop/ButtonHead");
 			selected_Wardrobe.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			selected_Wardrobe.localScale = Vector3.one;
-			if (!((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled)
+			if (!selected_Wardrobe.GetComponent<Image>().enabled)
 			{
-				((Behaviour)(((Component)selected_Wardrobe).GetComponent<Image>())).enabled = true;
+				selected_Wardrobe.GetComponent<Image>().enabled = true;
 			}
 			break;
 		}
@@ -328,36 +328,36 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 			tempIndex = index;
 			if (tempIndex != -1)
 			{
-				((Component)activeRoomInterface.Find("ItemName")).GetComponent<Text>().text = itemName;
+				activeRoomInterface.Find("ItemName").GetComponent<Text>().text = itemName;
 				if (!purchased)
 				{
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy")).gameObject.SetActive(value: true);
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection")).gameObject.SetActive(value: false);
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageLocked")).gameObject.SetActive(value: false);
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy/Price")).GetComponent<Text>().text = price.ToString();
+					activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy").gameObject.SetActive(value: true);
+					activeRoomInterface.Find("ButtonBuy/BgImageSelection").gameObject.SetActive(value: false);
+					activeRoomInterface.Find("ButtonBuy/BgImageLocked").gameObject.SetActive(value: false);
+					activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy/Price").GetComponent<Text>().text = price.ToString();
 				}
 				else
 				{
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy")).gameObject.SetActive(value: false);
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection")).gameObject.SetActive(value: true);
-					((Component)activeRoomInterface.Find("ButtonBuy/BgImageLocked")).gameObject.SetActive(value: false);
+					activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy").gameObject.SetActive(value: false);
+					activeRoomInterface.Find("ButtonBuy/BgImageSelection").gameObject.SetActive(value: true);
+					activeRoomInterface.Find("ButtonBuy/BgImageLocked").gameObject.SetActive(value: false);
 					if (index == tempIndex)
 					{
-						((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON")).GetComponent<Image>())).enabled = true;
-						((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF")).GetComponent<Image>())).enabled = false;
+						activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON").GetComponent<Image>().enabled = true;
+						activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF").GetComponent<Image>().enabled = false;
 					}
 					else
 					{
-						((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON")).GetComponent<Image>())).enabled = false;
-						((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF")).GetComponent<Image>())).enabled = true;
+						activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON").GetComponent<Image>().enabled = false;
+						activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF").GetComponent<Image>().enabled = true;
 					}
 				}
-				((Component)activeRoomInterface).gameObject.SetActive(value: true);
+				activeRoomInterface.gameObject.SetActive(value: true);
 			}
 			else
 			{
 				NextInCategory(1);
-				((Component)activeRoomInterface).gameObject.SetActive(value: true);
+				activeRoomInterface.gameObject.SetActive(value: true);
 			}
 		}
 		else
@@ -373,38 +373,38 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 		activeRoomInterface = transform.Find("ParrotShop/BottomInterface");
 		if (tempIndex != -1)
 		{
-			((Component)activeRoomInterface.Find("ItemName")).GetComponent<Text>().text = parrots[activeIndex_Parrots].name;
+			activeRoomInterface.Find("ItemName").GetComponent<Text>().text = parrots[activeIndex_Parrots].name;
 			if (!parrots[activeIndex_Parrots].purchased)
 			{
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy")).gameObject.SetActive(value: true);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuyInapp")).gameObject.SetActive(value: false);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection")).gameObject.SetActive(value: false);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageLocked")).gameObject.SetActive(value: false);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy/Price")).GetComponent<Text>().text = parrots[activeIndex_Parrots].price;
+				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy").gameObject.SetActive(value: true);
+				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuyInapp").gameObject.SetActive(value: false);
+				activeRoomInterface.Find("ButtonBuy/BgImageSelection").gameObject.SetActive(value: false);
+				activeRoomInterface.Find("ButtonBuy/BgImageLocked").gameObject.SetActive(value: false);
+				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy/Price").GetComponent<Text>().text = parrots[activeIndex_Parrots].price;
 			}
 			else
 			{
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuyInapp")).gameObject.SetActive(value: false);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy")).gameObject.SetActive(value: false);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection")).gameObject.SetActive(value: true);
-				((Component)activeRoomInterface.Find("ButtonBuy/BgImageLocked")).gameObject.SetActive(value: false);
+				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuyInapp").gameObject.SetActive(value: false);
+				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy").gameObject.SetActive(value: false);
+				activeRoomInterface.Find("ButtonBuy/BgImageSelection").gameObject.SetActive(value: true);
+				activeRoomInterface.Find("ButtonBuy/BgImageLocked").gameObject.SetActive(value: false);
 				if (activeIndex_Parrots == tempIndex)
 				{
-					((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON")).GetComponent<Image>())).enabled = true;
-					((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF")).GetComponent<Image>())).enabled = false;
+					activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON").GetComponent<Image>().enabled = true;
+					activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF").GetComponent<Image>().enabled = false;
 				}
 				else
 				{
-					((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON")).GetComponent<Image>())).enabled = false;
-					((Behaviour)(((Component)activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF")).GetComponent<Image>())).enabled = true;
+					activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON").GetComponent<Image>().enabled = false;
+					activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF").GetComponent<Image>().enabled = true;
 				}
 			}
-			((Component)activeRoomInterface).gameObject.SetActive(value: true);
+			activeRoomInterface.gameObject.SetActive(value: true);
 			if (tempParrotObject != null && !tempParrotObject.activeSelf)
 			{
 				if (parrots[tempIndex].instantiated)
 				{
-					tempParrotObject = ((Component)parrotSlot.Find(parrots[tempIndex].file)).gameObject;
+					tempParrotObject = parrotSlot.Find(parrots[tempIndex].file).gameObject;
 					tempParrotObject.SetActive(value: true);
 				}
 				else
@@ -423,7 +423,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 		else
 		{
 			NextInCategory_Parrots(1);
-			((Component)activeRoomInterface).gameObject.SetActive(value: true);
+			activeRoomInterface.gameObject.SetActive(value: true);
 		}
 	}
 }

@@ -104,25 +104,25 @@ public partial class RoomsAndWardrobe : MonoBehaviour
         LivingRoom.Find("Carpet").GetComponent<SpriteRenderer>().sprite = livingRoomCarpets[activeIndex_LivingRoomCarpets].image;
         LivingRoom.Find("WallAccessories").GetComponent<SpriteRenderer>().sprite = livingRoomWallAccessories[activeIndex_LivingRoomWallAccessories].image;
         LivingRoom.Find("TV").GetComponent<SpriteRenderer>().sprite = livingRoomTV[activeIndex_LivingRoomTV].image;
-        LivingRoom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileX, (float)livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileY);
+        LivingRoom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileX, livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileY);
         LivingRoom.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].texture;
 
         Kitchen.Find("Tray").GetComponent<SpriteRenderer>().sprite = kitchenFoodTrays[activeIndex_KitchenFoodTrays].image;
         Kitchen.Find("Fridge").GetComponent<SpriteRenderer>().sprite = kitchenFridges[activeIndex_KitchenFridge].image;
         Kitchen.Find("TableCloth/TableCloth").GetComponent<SkinnedMeshRenderer>().material.mainTexture = kitchenTableCloth[activeIndex_KitchenTableCloth].texture;
-        Kitchen.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileX, (float)kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileY);
+        Kitchen.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileX, kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileY);
         Kitchen.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = kitchenWallPatterns[activeIndex_KitchenWallPatterns].texture;
 
         Fitness.Find("Equipment").GetComponent<SpriteRenderer>().sprite = fitnessEquipment[activeIndex_FitnessEquipment].image;
         Fitness.Find("Equipment").localPosition = fitnessEquipment[activeIndex_FitnessEquipment].position;
         Fitness.Find("WeightsHolder/Weights").GetComponent<SpriteRenderer>().sprite = fitnessWeights[activeIndex_FitnessWeights].image;
-        Fitness.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileX, (float)fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileY);
+        Fitness.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileX, fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileY);
         Fitness.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = fitnessWallPatterns[activeIndex_FitnessWallPatterns].texture;
 
         Bedroom.Find("Lamp").GetComponent<SpriteRenderer>().sprite = bedroomLamps[activeIndex_BedroomLamps].image;
         Bedroom.Find("Shelf").GetComponent<SpriteRenderer>().sprite = bedroomShelves[activeIndex_BedroomShelves].image;
         Bedroom.Find("BlanketAndPillow/Pillow").GetComponent<MeshRenderer>().sharedMaterial.mainTexture = bedroomBedSheets[activeIndex_BedroomBedSheets].texture;
-        Bedroom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileX, (float)bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileY);
+        Bedroom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileX, bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileY);
         Bedroom.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = bedroomWallPatterns[activeIndex_BedroomWallPatterns].texture;
 
         skin.SetTexture("_MainTex", skinItems[activeIndex_WardrobeSkin].texture);
@@ -266,7 +266,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour
                 SetNumberOfUnseenItems_LR();
                 break;
             case RoomsAndWardrobe.Category.LivingRoom_WallPatterns:
-                LivingRoom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileX, (float)livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileY);
+                LivingRoom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileX, livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].tileY);
                 LivingRoom.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = livingRoomWallPatterns[activeIndex_LivingRoomWallPatterns].texture;
                 SetNumberOfUnseenItems_LR();
                 break;
@@ -283,7 +283,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour
                 SetNumberOfUnseenItems_KI();
                 break;
             case RoomsAndWardrobe.Category.Kitchen_WallPatterns:
-                Kitchen.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileX, (float)kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileY);
+                Kitchen.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileX, kitchenWallPatterns[activeIndex_KitchenWallPatterns].tileY);
                 Kitchen.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = kitchenWallPatterns[activeIndex_KitchenWallPatterns].texture;
                 SetNumberOfUnseenItems_KI();
                 break;
@@ -297,7 +297,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour
                 SetNumberOfUnseenItems_FI();
                 break;
             case RoomsAndWardrobe.Category.Fitness_WallPatterns:
-                Fitness.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileX, (float)fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileY);
+                Fitness.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileX, fitnessWallPatterns[activeIndex_FitnessWallPatterns].tileY);
                 Fitness.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = fitnessWallPatterns[activeIndex_FitnessWallPatterns].texture;
                 SetNumberOfUnseenItems_FI();
                 break;
@@ -314,7 +314,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour
                 SetNumberOfUnseenItems_BE();
                 break;
             case RoomsAndWardrobe.Category.Bedroom_WallPatterns:
-                Bedroom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2((float)bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileX, (float)bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileY);
+                Bedroom.Find("Wall").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileX, bedroomWallPatterns[activeIndex_BedroomWallPatterns].tileY);
                 Bedroom.Find("Wall").GetComponent<MeshRenderer>().material.mainTexture = bedroomWallPatterns[activeIndex_BedroomWallPatterns].texture;
                 SetNumberOfUnseenItems_BE();
                 break;

@@ -38,9 +38,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (livingRoomChairs[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = livingRoomChairs[tempIndex]; 
-				temp.seen = 1;
-				livingRoomChairs[tempIndex] = temp;
+				RoomItem item = livingRoomChairs[tempIndex]; 
+				item.seen = 1;
+				livingRoomChairs[tempIndex] = item;
 
 			}
 
@@ -66,9 +66,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (livingRoomCarpets[tempIndex].seen == 0 &&  requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = livingRoomCarpets[tempIndex]; 
-				temp.seen = 1;
-				livingRoomCarpets[tempIndex] = temp;
+				RoomItem item = livingRoomCarpets[tempIndex]; 
+				item.seen = 1;
+				livingRoomCarpets[tempIndex] = item;
 			}
 
 			LivingRoom.Find("Carpet").GetComponent<SpriteRenderer> ().sprite =  livingRoomCarpets[tempIndex].image;
@@ -93,9 +93,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (livingRoomWallAccessories[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = livingRoomWallAccessories[tempIndex]; 
-				temp.seen = 1;
-				livingRoomWallAccessories[tempIndex] = temp;
+				RoomItem item = livingRoomWallAccessories[tempIndex]; 
+				item.seen = 1;
+				livingRoomWallAccessories[tempIndex] = item;
 			}
 
 			LivingRoom.Find("WallAccessories").GetComponent<SpriteRenderer> ().sprite =  livingRoomWallAccessories[tempIndex].image;
@@ -120,9 +120,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (livingRoomTV[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = livingRoomTV[tempIndex]; 
-				temp.seen = 1;
-				livingRoomTV[tempIndex] = temp;
+				RoomItem item = livingRoomTV[tempIndex]; 
+				item.seen = 1;
+				livingRoomTV[tempIndex] = item;
 			}
 
 			LivingRoom.Find("TV").GetComponent<SpriteRenderer> ().sprite =  livingRoomTV[tempIndex].image;
@@ -147,9 +147,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (livingRoomWallPatterns[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = livingRoomWallPatterns[tempIndex]; 
-				temp.seen = 1;
-				livingRoomWallPatterns[tempIndex] = temp;
+				RoomItem item = livingRoomWallPatterns[tempIndex]; 
+				item.seen = 1;
+				livingRoomWallPatterns[tempIndex] = item;
 			}
 
 
@@ -178,9 +178,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (kitchenFoodTrays[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = kitchenFoodTrays[tempIndex]; 
-				temp.seen = 1;
-				kitchenFoodTrays[tempIndex] = temp;
+				RoomItem item = kitchenFoodTrays[tempIndex]; 
+				item.seen = 1;
+				kitchenFoodTrays[tempIndex] = item;
 			}
 
 
@@ -205,9 +205,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (kitchenFridges[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = kitchenFridges[tempIndex]; 
-				temp.seen = 1;
-				kitchenFridges[tempIndex] = temp;
+				RoomItem item = kitchenFridges[tempIndex]; 
+				item.seen = 1;
+				kitchenFridges[tempIndex] = item;
 			}
 
 
@@ -234,9 +234,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (kitchenTableCloth[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = kitchenTableCloth[tempIndex]; 
-				temp.seen = 1;
-				kitchenTableCloth[tempIndex] = temp;
+				RoomItem item = kitchenTableCloth[tempIndex]; 
+				item.seen = 1;
+				kitchenTableCloth[tempIndex] = item;
 			}
 
 
@@ -260,9 +260,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (kitchenWallPatterns[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = kitchenWallPatterns[tempIndex]; 
-				temp.seen = 1;
-				kitchenWallPatterns[tempIndex] = temp;
+				RoomItem item = kitchenWallPatterns[tempIndex]; 
+				item.seen = 1;
+				kitchenWallPatterns[tempIndex] = item;
 			}
 
 
@@ -288,9 +288,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (fitnessEquipment[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = fitnessEquipment[tempIndex]; 
-				temp.seen = 1;
-				fitnessEquipment[tempIndex] = temp;
+				RoomItem item = fitnessEquipment[tempIndex]; 
+				item.seen = 1;
+				fitnessEquipment[tempIndex] = item;
 			}
 
 
@@ -314,9 +314,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (fitnessWeights[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = fitnessWeights[tempIndex]; 
-				temp.seen = 1;
-				fitnessWeights[tempIndex] = temp;
+				RoomItem item = fitnessWeights[tempIndex]; 
+				item.seen = 1;
+				fitnessWeights[tempIndex] = item;
 			}
 
 
@@ -340,9 +340,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (fitnessWallPatterns[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = fitnessWallPatterns[tempIndex]; 
-				temp.seen = 1;
-				fitnessWallPatterns[tempIndex] = temp;
+				RoomItem item = fitnessWallPatterns[tempIndex]; 
+				item.seen = 1;
+				fitnessWallPatterns[tempIndex] = item;
 			}
 
 
@@ -370,9 +370,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (bedroomLamps[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = bedroomLamps[tempIndex]; 
-				temp.seen = 1;
-				bedroomLamps[tempIndex] = temp;
+				RoomItem item = bedroomLamps[tempIndex]; 
+				item.seen = 1;
+				bedroomLamps[tempIndex] = item;
 			}
 
 
@@ -395,9 +395,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (bedroomShelves[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = bedroomShelves[tempIndex]; 
-				temp.seen = 1;
-				bedroomShelves[tempIndex] = temp;
+				RoomItem item = bedroomShelves[tempIndex]; 
+				item.seen = 1;
+				bedroomShelves[tempIndex] = item;
 			}
 
 
@@ -420,9 +420,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (bedroomBedSheets[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = bedroomBedSheets[tempIndex]; 
-				temp.seen = 1;
-				bedroomBedSheets[tempIndex] = temp;
+				RoomItem item = bedroomBedSheets[tempIndex]; 
+				item.seen = 1;
+				bedroomBedSheets[tempIndex] = item;
 			}
 
 
@@ -448,9 +448,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (bedroomWallPatterns[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				RoomItem temp = bedroomWallPatterns[tempIndex]; 
-				temp.seen = 1;
-				bedroomWallPatterns[tempIndex] = temp;
+				RoomItem item = bedroomWallPatterns[tempIndex]; 
+				item.seen = 1;
+				bedroomWallPatterns[tempIndex] = item;
 			}
 
 
@@ -479,9 +479,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (skinItems[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				WardrobeItem temp = skinItems[tempIndex]; 
-				temp.seen = 1;
-				skinItems[tempIndex] = temp;
+				WardrobeItem item = skinItems[tempIndex]; 
+				item.seen = 1;
+				skinItems[tempIndex] = item;
 			}
 
 			skin.SetTexture ("_MainTex", skinItems [tempIndex].texture);
@@ -507,9 +507,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (eyesItems[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				WardrobeItem temp = eyesItems[tempIndex]; 
-				temp.seen = 1;
-				eyesItems[tempIndex] = temp;
+				WardrobeItem item = eyesItems[tempIndex]; 
+				item.seen = 1;
+				eyesItems[tempIndex] = item;
 			}
 
 
@@ -536,9 +536,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (clothesItems[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				WardrobeItem temp = clothesItems[tempIndex]; 
-				temp.seen = 1;
-				clothesItems[tempIndex] = temp;
+				WardrobeItem item = clothesItems[tempIndex]; 
+				item.seen = 1;
+				clothesItems[tempIndex] = item;
 			}
 
 
@@ -613,9 +613,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (headItems[tempIndex].seen == 0 && requiredLevel <= VariablesManager.level)
 			{
-				WardrobeItem temp = headItems[tempIndex]; 
-				temp.seen = 1;
-				headItems[tempIndex] = temp;
+				WardrobeItem item = headItems[tempIndex]; 
+				item.seen = 1;
+				headItems[tempIndex] = item;
 			}
 
 			if (tempHeadObject != null) {
@@ -624,9 +624,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 
 			if (!headItems [tempIndex].instantiated) {
 
-				WardrobeItem tempW = headItems [tempIndex];
-				tempW.instantiated = true;
-				headItems [tempIndex] = tempW;
+				WardrobeItem item = headItems [tempIndex];
+				item.instantiated = true;
+				headItems [tempIndex] = item;
 
 				tempHeadObject = Instantiate (headItems [tempIndex].prefabObject);
 				tempHeadObject.transform.parent = head;

@@ -181,15 +181,15 @@ public partial class RoomsAndWardrobe : MonoBehaviour
         }
         for (int i = 0; i < headItems.Count; i++)
         {
-            var temp = headItems[i];
-            temp.instantiated = false;
-            headItems[i] = temp;
+            var item = headItems[i];
+            item.instantiated = false;
+            headItems[i] = item;
         }
         if (activeIndex_WardrobeHead != -1)
         {
-            var temp = headItems[activeIndex_WardrobeHead];
-            temp.instantiated = true;
-            headItems[activeIndex_WardrobeHead] = temp;
+            var item = headItems[activeIndex_WardrobeHead];
+            item.instantiated = true;
+            headItems[activeIndex_WardrobeHead] = item;
             tempHeadObject = Instantiate(headItems[activeIndex_WardrobeHead].prefabObject);
             tempHeadObject.transform.parent = head;
             tempHeadObject.transform.localRotation = Quaternion.identity;
@@ -211,15 +211,15 @@ public partial class RoomsAndWardrobe : MonoBehaviour
         }
         for (int i = 0; i < parrots.Count; i++)
         {
-            var temp = parrots[i];
-            temp.instantiated = false;
-            parrots[i] = temp;
+            var item = parrots[i];
+            item.instantiated = false;
+            parrots[i] = item;
         }
         if (activeIndex_Parrots != -1)
         {
-            var temp = parrots[activeIndex_Parrots];
-            temp.instantiated = true;
-            parrots[activeIndex_Parrots] = temp;
+            var item = parrots[activeIndex_Parrots];
+            item.instantiated = true;
+            parrots[activeIndex_Parrots] = item;
             tempParrotObject = Instantiate(parrots[activeIndex_Parrots].prefabObject);
             tempParrotObject.transform.parent = parrotSlot;
             tempParrotObject.transform.localRotation = Quaternion.identity;
@@ -396,9 +396,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
                 {
                     if (!headItems[activeIndex_WardrobeHead].instantiated)
                     {
-                        var temp = headItems[activeIndex_WardrobeHead];
-                        temp.instantiated = true;
-                        headItems[activeIndex_WardrobeHead] = temp;
+                        var item = headItems[activeIndex_WardrobeHead];
+                        item.instantiated = true;
+                        headItems[activeIndex_WardrobeHead] = item;
                         tempHeadObject = Instantiate(headItems[activeIndex_WardrobeHead].prefabObject);
                         tempHeadObject.transform.parent = head;
                         tempHeadObject.transform.localRotation = Quaternion.identity;

@@ -409,9 +409,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 				}
 				else
 				{
-					RoomsAndWardrobeInit.Parrot value = parrots[tempIndex];
-					value.instantiated = true;
-					parrots[tempIndex] = value;
+					RoomsAndWardrobeInit.Parrot item = parrots[tempIndex];
+					item.instantiated = true;
+					parrots[tempIndex] = item;
 					tempParrotObject = UnityEngine.Object.Instantiate(parrots[tempIndex].prefabObject);
 					tempParrotObject.transform.parent = parrotSlot;
 					tempParrotObject.transform.localRotation = Quaternion.identity;

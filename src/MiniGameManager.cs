@@ -95,7 +95,7 @@ public class MiniGameManager : MonoBehaviour
 			MiniGameManager.orientationIsLandscape = false;
 			break;
 		}
-		Transform transform = GameObject.Find("Canvas").transform;
+		Transform canvas = GameObject.Find("Canvas").transform;
 		if (Screen.orientation == ScreenOrientation.LandscapeLeft && Camera.main.aspect < 1f)
 		{
 			Camera.main.aspect = 1f / Camera.main.aspect;
@@ -108,13 +108,13 @@ public class MiniGameManager : MonoBehaviour
 		if (GlobalVariables.doubleCoinsBought)
 		{
 			GameObject.Find("Canvas").transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/PriceHolder").gameObject.SetActive(false);
-			transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").localPosition = transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/PriceHolder").localPosition;
+			canvas.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").localPosition = canvas.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/PriceHolder").localPosition;
 		}
-		transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").gameObject.SetActive(false);
+		canvas.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").gameObject.SetActive(false);
 		if (GlobalVariables.removeAdsBought)
 		{
-			transform.Find("Banner").gameObject.SetActive(false);
-			transform.Find("UI/TimerLifeBg").GetComponent<RectTransform>().anchoredPosition = new Vector2(transform.Find("UI/TimerLifeBg").GetComponent<RectTransform>().anchoredPosition.x, -119f);
+			canvas.Find("Banner").gameObject.SetActive(false);
+			canvas.Find("UI/TimerLifeBg").GetComponent<RectTransform>().anchoredPosition = new Vector2(canvas.Find("UI/TimerLifeBg").GetComponent<RectTransform>().anchoredPosition.x, -119f);
 		}
 	}
 
@@ -179,11 +179,11 @@ public class MiniGameManager : MonoBehaviour
 
 	public void FinalScore()
 	{
-		Transform transform = GameObject.Find("Canvas").transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent");
-		Transform transform2 = GameObject.Find("Canvas").transform.Find("UI/TimerLifeBg/InterfaceBg");
-		transform.Find("CoinsFinalSlot/CoinsFinalSlotText").GetComponent<Text>().text = transform2.Find("Coins").GetComponent<Text>().text;
-		transform.Find("ScoreFinalSlot/ScoreFinalSlotText").GetComponent<Text>().text = transform2.Find("Score").GetComponent<Text>().text;
-		transform.Find("HiscoreFinalSlot/HiScoreFinalSlotText").GetComponent<Text>().text = transform2.Find("Highscore").GetComponent<Text>().text;
+		Transform bodyContent = GameObject.Find("Canvas").transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent");
+		Transform interfaceBg = GameObject.Find("Canvas").transform.Find("UI/TimerLifeBg/InterfaceBg");
+		bodyContent.Find("CoinsFinalSlot/CoinsFinalSlotText").GetComponent<Text>().text = interfaceBg.Find("Coins").GetComponent<Text>().text;
+		bodyContent.Find("ScoreFinalSlot/ScoreFinalSlotText").GetComponent<Text>().text = interfaceBg.Find("Score").GetComponent<Text>().text;
+		bodyContent.Find("HiscoreFinalSlot/HiScoreFinalSlotText").GetComponent<Text>().text = interfaceBg.Find("Highscore").GetComponent<Text>().text;
 	}
 
 	public void StartMeasureTime()
@@ -360,12 +360,12 @@ public class MiniGameManager : MonoBehaviour
 
 	public void WatchVideoAvailability(bool status)
 	{
-		Transform transform = GameObject.Find("Canvas").transform;
+		Transform canvas = GameObject.Find("Canvas").transform;
 		if (status)
 		{
 			if (doubleCoinsVideoCheck == 1)
 			{
-				transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").gameObject.SetActive(true);
+				canvas.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").gameObject.SetActive(true);
 			}
 			else if (doubleCoinsVideoCheck == 2)
 			{
@@ -374,7 +374,7 @@ public class MiniGameManager : MonoBehaviour
 		}
 		else if (doubleCoinsVideoCheck == 1)
 		{
-			transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").gameObject.SetActive(false);
+			canvas.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/WatchVideoHolder").gameObject.SetActive(false);
 		}
 		else if (doubleCoinsVideoCheck == 2)
 		{
@@ -384,12 +384,12 @@ public class MiniGameManager : MonoBehaviour
 
 	public void DoubleMoney()
 	{
-		Transform transform = GameObject.Find("Canvas").transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent");
-		int earnedMoney = int.Parse(transform.Find("CoinsFinalSlot/CoinsFinalSlotText").GetComponent<Text>().text);
+		Transform bodyContent = GameObject.Find("Canvas").transform.Find("PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent");
+		int earnedMoney = int.Parse(bodyContent.Find("CoinsFinalSlot/CoinsFinalSlotText").GetComponent<Text>().text);
 		Debug.Log("current earned money: " + earnedMoney + ", trenutno u money: " + MiniGameManager.money);
 		SetMoney(earnedMoney);
 		IncreaseMoney();
-		transform.Find("CoinsFinalSlot/CoinsFinalSlotText").GetComponent<Text>().text = (earnedMoney * 2).ToString();
-		transform.Find("WatchVideoHolder").gameObject.SetActive(false);
+		bodyContent.Find("CoinsFinalSlot/CoinsFinalSlotText").GetComponent<Text>().text = (earnedMoney * 2).ToString();
+		bodyContent.Find("WatchVideoHolder").gameObject.SetActive(false);
 	}
 }

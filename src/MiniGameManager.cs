@@ -43,8 +43,7 @@ public class MiniGameManager : MonoBehaviour
 
 	private void Awake()
 	{
-		string name = Application.loadedLevelName;
-		switch (name)
+		switch (Application.loadedLevelName)
 		{
 		case "BasketballGameScene":
 			Screen.orientation = ScreenOrientation.Portrait;

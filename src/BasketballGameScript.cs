@@ -263,9 +263,7 @@ public class BasketballGameScript : MonoBehaviour
         float xPos = UnityEngine.Random.Range(GameObject.Find("Hoop").transform.position.x + 2, Camera.main.orthographicSize * Camera.main.aspect - 1f);
         float yPos = UnityEngine.Random.Range(-Camera.main.orthographicSize + 2.1f, GameObject.Find("Hoop").transform.position.y);
 
-        Vector3 position = new Vector3(xPos, yPos, 0);
-
-        return position;
+        return new Vector3(xPos, yPos, 0);
     }
 
     void ShowTutorial()
@@ -377,8 +375,7 @@ public class BasketballGameScript : MonoBehaviour
 
     IEnumerator MoveHoop(Vector3 initialPos, Vector3 endPos, float timeToMove, float currentTime)
     {
-        Vector3 positionLerp = Vector3.Lerp(initialPos, endPos, currentTime);
-        GameObject.Find("Hoop").transform.position = positionLerp;
+        GameObject.Find("Hoop").transform.position = Vector3.Lerp(initialPos, endPos, currentTime);
 
         currentTime += Time.fixedDeltaTime / timeToMove;
 

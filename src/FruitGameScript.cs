@@ -268,7 +268,7 @@ public class FruitGameScript : MonoBehaviour
             {
                 spawnPos -= new Vector3(0, 0.3f, 0);
             }
-			currentBonus = (GameObject)Instantiate (bonuses [r], spawnPos, Quaternion.identity);
+			currentBonus = Instantiate (bonuses [r], spawnPos, Quaternion.identity);
 			currentBonus.name += "-Bonus";
 			AddScore (carryingScore * (multiplier - 1), false);
 			carryingScore = 0;
@@ -315,8 +315,8 @@ public class FruitGameScript : MonoBehaviour
             spawnPosition = new Vector3(0, -Camera.main.orthographicSize - 1, 0);
         }
 
-        GameObject fruityFrenzy1 = (GameObject)Instantiate(fruitFrenzySpawn, spawnPosition, Quaternion.identity);
-        GameObject fruityFrenzy2 = (GameObject)Instantiate(fruitFrenzySpawn, spawnPosition * -1, Quaternion.identity);
+        GameObject fruityFrenzy1 = Instantiate(fruitFrenzySpawn, spawnPosition, Quaternion.identity);
+        GameObject fruityFrenzy2 = Instantiate(fruitFrenzySpawn, spawnPosition * -1, Quaternion.identity);
 
         for (int i = 0; i < fruityFrenzy1.transform.childCount; i++)
         {
@@ -358,11 +358,11 @@ public class FruitGameScript : MonoBehaviour
     {
         float randomWidthCoin1 = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
         float randomHeightCoin1 = Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize);
-        GameObject coin1 = (GameObject)Instantiate(coinPrefab, new Vector3(randomWidthCoin1, randomHeightCoin1, coinPrefab.transform.position.z), Quaternion.identity);
+        GameObject coin1 = Instantiate(coinPrefab, new Vector3(randomWidthCoin1, randomHeightCoin1, coinPrefab.transform.position.z), Quaternion.identity);
 
         float randomWidthCoin2 = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
         float randomHeightCoin2 = Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize);
-        GameObject coin2 = (GameObject)Instantiate(coinPrefab, new Vector3(randomWidthCoin2, randomHeightCoin2, coinPrefab.transform.position.z), Quaternion.identity);
+        GameObject coin2 = Instantiate(coinPrefab, new Vector3(randomWidthCoin2, randomHeightCoin2, coinPrefab.transform.position.z), Quaternion.identity);
         
         yield return new WaitForSeconds(5f);
 
@@ -426,7 +426,7 @@ public class FruitGameScript : MonoBehaviour
             positionX = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect + 1, Camera.main.orthographicSize * Camera.main.aspect - 2f);
         }
         Vector2 velocity = side == 0 ? elemVelocity : -elemVelocity;
-        GameObject go = (GameObject)Instantiate(element[randomElement], new Vector3(positionX, positionY, element[randomElement].transform.position.z), Quaternion.identity);
+        GameObject go = Instantiate(element[randomElement], new Vector3(positionX, positionY, element[randomElement].transform.position.z), Quaternion.identity);
         go.name += "-" + elemType;
         go.GetComponent<Rigidbody2D>().velocity = velocity;
     }

@@ -137,7 +137,7 @@ public class FruitGameScript : MonoBehaviour
             GameObject vine = GameObject.Find("Vine");
             GameObject botWall = GameObject.Find("LeftWall");
             GameObject topWall = GameObject.Find("RightWall");
-            GameObject rightWall = GameObject.Find("TopWall");
+            GameObject leftWall = GameObject.Find("TopWall");
 
             basket.transform.position = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) - 1f, 0f, basket.transform.position.z);
             vine.transform.localScale = new Vector3(16f, 0.15f, 1f);
@@ -145,11 +145,11 @@ public class FruitGameScript : MonoBehaviour
 
             botWall.transform.localScale = new Vector3(5f, 0.5f, 1f);
             topWall.transform.localScale = new Vector3(5f, 0.5f, 1f);
-            rightWall.transform.localScale = new Vector3(0.5f, 10f, 1f);
+            leftWall.transform.localScale = new Vector3(0.5f, 10f, 1f);
 
             botWall.transform.position = new Vector3(0f, -Camera.main.orthographicSize - 5f, botWall.transform.position.z);
             topWall.transform.position = new Vector3(0f, Camera.main.orthographicSize + 5f, topWall.transform.position.z);
-            rightWall.transform.position = new Vector3(-(Camera.main.orthographicSize * Camera.main.aspect), 0f, rightWall.transform.position.z);
+            leftWall.transform.position = new Vector3(-(Camera.main.orthographicSize * Camera.main.aspect), 0f, leftWall.transform.position.z);
 
             GameObject.Find("Fan").GetComponent<SpriteRenderer>().enabled = true;
         }

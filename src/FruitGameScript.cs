@@ -137,7 +137,7 @@ public class FruitGameScript : MonoBehaviour
             GameObject vine = GameObject.Find("Vine");
             GameObject botWall = GameObject.Find("LeftWall");
             GameObject topWall = GameObject.Find("RightWall");
-            GameObject rightWall = GameObject.Find("TopWall");
+            GameObject leftWall = GameObject.Find("TopWall");
 
             basket.transform.position = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) - 1f, 0f, basket.transform.position.z);
             vine.transform.localScale = new Vector3(16f, 0.15f, 1f);
@@ -145,11 +145,11 @@ public class FruitGameScript : MonoBehaviour
 
             botWall.transform.localScale = new Vector3(5f, 0.5f, 1f);
             topWall.transform.localScale = new Vector3(5f, 0.5f, 1f);
-            rightWall.transform.localScale = new Vector3(0.5f, 10f, 1f);
+            leftWall.transform.localScale = new Vector3(0.5f, 10f, 1f);
 
             botWall.transform.position = new Vector3(0f, -Camera.main.orthographicSize - 5f, botWall.transform.position.z);
             topWall.transform.position = new Vector3(0f, Camera.main.orthographicSize + 5f, topWall.transform.position.z);
-            rightWall.transform.position = new Vector3(-(Camera.main.orthographicSize * Camera.main.aspect), 0f, rightWall.transform.position.z);
+            leftWall.transform.position = new Vector3(-(Camera.main.orthographicSize * Camera.main.aspect), 0f, leftWall.transform.position.z);
 
             GameObject.Find("Fan").GetComponent<SpriteRenderer>().enabled = true;
         }
@@ -268,7 +268,7 @@ public class FruitGameScript : MonoBehaviour
             {
                 spawnPos -= new Vector3(0, 0.3f, 0);
             }
-			currentBonus = (GameObject)Instantiate (bonuses [r], spawnPos, Quaternion.identity);
+			currentBonus = Instantiate (bonuses [r], spawnPos, Quaternion.identity);
 			currentBonus.name += "-Bonus";
 			AddScore (carryingScore * (multiplier - 1), false);
 			carryingScore = 0;
@@ -315,8 +315,8 @@ public class FruitGameScript : MonoBehaviour
             spawnPosition = new Vector3(0, -Camera.main.orthographicSize - 1, 0);
         }
 
-        GameObject fruityFrenzy1 = (GameObject)Instantiate(fruitFrenzySpawn, spawnPosition, Quaternion.identity);
-        GameObject fruityFrenzy2 = (GameObject)Instantiate(fruitFrenzySpawn, spawnPosition * -1, Quaternion.identity);
+        GameObject fruityFrenzy1 = Instantiate(fruitFrenzySpawn, spawnPosition, Quaternion.identity);
+        GameObject fruityFrenzy2 = Instantiate(fruitFrenzySpawn, spawnPosition * -1, Quaternion.identity);
 
         for (int i = 0; i < fruityFrenzy1.transform.childCount; i++)
         {
@@ -358,11 +358,11 @@ public class FruitGameScript : MonoBehaviour
     {
         float randomWidthCoin1 = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
         float randomHeightCoin1 = Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize);
-        GameObject coin1 = (GameObject)Instantiate(coinPrefab, new Vector3(randomWidthCoin1, randomHeightCoin1, coinPrefab.transform.position.z), Quaternion.identity);
+        GameObject coin1 = Instantiate(coinPrefab, new Vector3(randomWidthCoin1, randomHeightCoin1, coinPrefab.transform.position.z), Quaternion.identity);
 
         float randomWidthCoin2 = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
         float randomHeightCoin2 = Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize);
-        GameObject coin2 = (GameObject)Instantiate(coinPrefab, new Vector3(randomWidthCoin2, randomHeightCoin2, coinPrefab.transform.position.z), Quaternion.identity);
+        GameObject coin2 = Instantiate(coinPrefab, new Vector3(randomWidthCoin2, randomHeightCoin2, coinPrefab.transform.position.z), Quaternion.identity);
         
         yield return new WaitForSeconds(5f);
 
@@ -426,7 +426,7 @@ public class FruitGameScript : MonoBehaviour
             positionX = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect + 1, Camera.main.orthographicSize * Camera.main.aspect - 2f);
         }
         Vector2 velocity = side == 0 ? elemVelocity : -elemVelocity;
-        GameObject go = (GameObject)Instantiate(element[randomElement], new Vector3(positionX, positionY, element[randomElement].transform.position.z), Quaternion.identity);
+        GameObject go = Instantiate(element[randomElement], new Vector3(positionX, positionY, element[randomElement].transform.position.z), Quaternion.identity);
         go.name += "-" + elemType;
         go.GetComponent<Rigidbody2D>().velocity = velocity;
     }

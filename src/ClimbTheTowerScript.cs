@@ -137,7 +137,7 @@ public class ClimbTheTowerScript : MonoBehaviour
 		Vector3 newPosition = new Vector3(obstaclePrefabs[pickedID].transform.position.x*obstacleSide, positionY, obstaclePrefabs[pickedID].transform.position.z);
 		
 		GameObject temp;
-		temp = Instantiate(obstaclePrefabs[pickedID], newPosition , Quaternion.identity) as GameObject;
+		temp = Instantiate(obstaclePrefabs[pickedID], newPosition , Quaternion.identity);
 		temp.transform.SetParent(GameObject.Find("Ground").transform, false);
 		if(obstacleSide == -1)
 		{

@@ -281,7 +281,7 @@ public class ElevatorsGameScript : MonoBehaviour
         Vector3 newPosition = new Vector3(nextElevatorPos, yPos,
             elevatorPrefabs[0].transform.position.z);
         // The instance is renamed from the prefab name to its count, so lookups by number find it.
-        GameObject newElevator = Instantiate(elevatorPrefabs[elevatorIndex], newPosition, Quaternion.identity) as GameObject;
+        GameObject newElevator = Instantiate(elevatorPrefabs[elevatorIndex], newPosition, Quaternion.identity);
         newElevator.name = "Elevator" + elevatorCount;
         // A diamond may appear 0.25 units below the new elevator's position.
         CreateDiamond(newPosition);
@@ -364,7 +364,7 @@ public class ElevatorsGameScript : MonoBehaviour
         {
             GameObject newDiamond = Instantiate(diamondPrefab,
                 position - new Vector3(0f, 0.25f, 0f),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
         }
     }
 

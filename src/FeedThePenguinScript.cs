@@ -97,7 +97,7 @@ public class FeedThePenguinScript : MonoBehaviour
                 foodPrefabs[index].transform.position.z);
 
             GameObject newFood = Instantiate(foodPrefabs[index],
-                position, Quaternion.identity) as GameObject;
+                position, Quaternion.identity);
 
             foodList.Add(newFood);
         }

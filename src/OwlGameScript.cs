@@ -174,7 +174,7 @@ public class OwlGameScript : MonoBehaviour
 	{
 		float newYpos = nextFloor.transform.position.y + nextFloor.GetComponent<Renderer>().bounds.size.y/2 + coinPrefab.GetComponent<Renderer>().bounds.size.y/2;
 		Vector3 newPos = new Vector3(coinPrefab.transform.position.x, newYpos, coinPrefab.transform.position.z);
-		coin = GameObject.Instantiate(coinPrefab, newPos, Quaternion.identity) as GameObject;
+		coin = GameObject.Instantiate(coinPrefab, newPos, Quaternion.identity);
 		coin.name = "Coin";
 	}
 
@@ -217,7 +217,7 @@ public class OwlGameScript : MonoBehaviour
 			animateMovePreviousFloor = true;
 		}
 		Vector3 newPos = new Vector3(floorPrefab.transform.position.x, (Camera.main.transform.position.y + Camera.main.orthographicSize + 2), floorPrefab.transform.position.z);
-		nextFloor = GameObject.Instantiate(floorPrefab, newPos, Quaternion.identity) as GameObject;
+		nextFloor = GameObject.Instantiate(floorPrefab, newPos, Quaternion.identity);
 		nextFloor.name = "Floor-" + (score + 1);
 		nextFloor.transform.Find("Text").GetComponent<TextMesh>().text = (score + 1).ToString();
 		currentFloorPos = Camera.main.transform.position;

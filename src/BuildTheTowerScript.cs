@@ -295,25 +295,25 @@ public class BuildTheTowerScript : MonoBehaviour
     void CheckBoxes()
     {
         
-        int num = 0;
+        int lostBoxes = 0;
         for (int i = 0; i < currentBoxes.Length; i++)
         {
             if (currentBoxes[i] == null)
             {
-                num++;
+                lostBoxes++;
             }
             else
             {
                 if (currentBoxes[i].transform.position.y - elementSize/2 < previousBoxes[0].transform.position.y + elementSize/2)
                 {
-                    num++;
+                    lostBoxes++;
                     currentBoxes[i] = null;
                 }
             }
         }
-        if (numOfCreatedElements != num)
+        if (numOfCreatedElements != lostBoxes)
         {
-            numOfCreatedElements -= num;
+            numOfCreatedElements -= lostBoxes;
         }
         else
         {

@@ -99,8 +99,8 @@ public class PlanetHopGameScript : MonoBehaviour
     {
         SoundManager.Instance.Play_ButtonClick4();
         canPlay = false;
-        int num = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
-        GameObject.Find("Canvas").GetComponent<MenuManager>().ShowPopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[num * currentOrientation + popUpMenuIndex]);
+        int startIndex = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
+        GameObject.Find("Canvas").GetComponent<MenuManager>().ShowPopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[startIndex * currentOrientation + popUpMenuIndex]);
         MiniGameManager.Instance.StopMeasureTime();
     }
 
@@ -108,8 +108,8 @@ public class PlanetHopGameScript : MonoBehaviour
     {
         SoundManager.Instance.Play_ButtonClick4();
         canPlay = true;
-        int num = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
-        GameObject.Find("Canvas").GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[num * currentOrientation + popUpMenuIndex]);
+        int startIndex = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
+        GameObject.Find("Canvas").GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[startIndex * currentOrientation + popUpMenuIndex]);
         MiniGameManager.Instance.StartMeasureTime();
     }
 
@@ -234,21 +234,21 @@ public class PlanetHopGameScript : MonoBehaviour
         else
         {
             float bgRadius = (nextPlanet.GetComponent<Renderer>().bounds.size.x /2)+0.3f;
-            GameObject go = Instantiate(circularStarHolderPrefab, nextPlanet.transform.position, Quaternion.identity);
-            go.GetComponent<PlanetHopPlanetScript>().SetValues(nextPlanet.GetComponent<PlanetHopPlanetScript>().rotationDirection * -1, nextPlanet.GetComponent<PlanetHopPlanetScript>().secondsToRotate);
-            int rotationDirection = 0;
+            GameObject starHolder = Instantiate(circularStarHolderPrefab, nextPlanet.transform.position, Quaternion.identity);
+            starHolder.GetComponent<PlanetHopPlanetScript>().SetValues(nextPlanet.GetComponent<PlanetHopPlanetScript>().rotationDirection * -1, nextPlanet.GetComponent<PlanetHopPlanetScript>().secondsToRotate);
+            int childIndex = 0;
             for (float t = 0; t < 2 * Mathf.PI - 0.1f; t += Mathf.PI / 4)
             {
                 float x = Mathf.Cos(t)*bgRadius + nextPlanet.transform.position.x;
                 float y = Mathf.Sin(t)*bgRadius + nextPlanet.transform.position.y;
-                go.transform.GetChild(rotationDirection).transform.position = new Vector3(x, y, 0);
+                starHolder.transform.GetChild(childIndex).transform.position = new Vector3(x, y, 0);
                 if (Random.Range(0f, 1f) > 0.8f)
                 {
-                    go.transform.GetChild(rotationDirection).GetComponent<SpriteRenderer>().sprite = coinPrefab.GetComponent<SpriteRenderer>().sprite;
-                    go.transform.GetChild(rotationDirection).name = "Coin";
-                    go.transform.GetChild(rotationDirection).localScale = coinPrefab.transform.localScale;
+                    starHolder.transform.GetChild(childIndex).GetComponent<SpriteRenderer>().sprite = coinPrefab.GetComponent<SpriteRenderer>().sprite;
+                    starHolder.transform.GetChild(childIndex).name = "Coin";
+                    starHolder.transform.GetChild(childIndex).localScale = coinPrefab.transform.localScale;
                 }
-                rotationDirection++;
+                childIndex++;
             }
         }
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class PlanetHopPlayerScript : MonoBehaviour {
     private PlanetHopGameScript gameScript;
-    private int n0 = 0;
+    private int landingCount = 0;
     private bool firstLanding = true;
 
     [HideInInspector]
@@ -46,7 +46,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
 
             Invoke("CheckDistance", 0.1f);
 
-            if (n0 > 0) {
+            if (landingCount > 0) {
                 transform.rotation = Quaternion.Euler(0, 0, 180 - rz);
                 smoke1.Play();
                 smoke2.Play();
@@ -63,7 +63,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
                 StartCoroutine(gameScript.MoveCamera());
                 gameScript.AddScore(100);
             }
-            n0++;
+            landingCount++;
         } else if (other.gameObject == gameScript.currentPlanet) {
             gameScript.landingTime = Time.time;
             if (gameScript.landingTime - gameScript.launchTime > 0.5f) {

@@ -145,8 +145,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
         }
     }
     IEnumerator RotatePlayer() {
-        float p = 180 - rotationAngle;
-        Quaternion end = Quaternion.Euler(0, 0, p);
+        Quaternion end = Quaternion.Euler(0, 0, 180 - rotationAngle);
         while (Quaternion.Angle(transform.rotation, end) > 0f) {
             transform.rotation = Quaternion.RotateTowards(transform.rotation, end, 24f);
             yield return Time.deltaTime;

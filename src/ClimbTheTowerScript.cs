@@ -136,12 +136,12 @@ public class ClimbTheTowerScript : MonoBehaviour
 		int pickedID = Random.Range(0,obstaclePrefabs.Length);			 
 		Vector3 newPosition = new Vector3(obstaclePrefabs[pickedID].transform.position.x*obstacleSide, positionY, obstaclePrefabs[pickedID].transform.position.z);
 		
-		GameObject temp;
-		temp = Instantiate(obstaclePrefabs[pickedID], newPosition , Quaternion.identity);
-		temp.transform.SetParent(GameObject.Find("Ground").transform, false);
+		GameObject newObstacle;
+		newObstacle = Instantiate(obstaclePrefabs[pickedID], newPosition , Quaternion.identity);
+		newObstacle.transform.SetParent(GameObject.Find("Ground").transform, false);
 		if(obstacleSide == -1)
 		{
-			temp.transform.Rotate(new Vector3(0, 180, 0));
+			newObstacle.transform.Rotate(new Vector3(0, 180, 0));
 		}
 	}
 	

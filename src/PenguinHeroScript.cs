@@ -122,8 +122,8 @@ public class PenguinHeroScript : MonoBehaviour
         float newWallLocalScaleX = wallPrefab.transform.localScale.x * scale;
         float xBounds = Camera.main.orthographicSize * Camera.main.aspect * 2;
 
-        float random = Random.Range(lastWallX + 3, lastWallX - lastWallSize + xBounds - wallPrefab.transform.GetComponent<Renderer>().bounds.size.x * scale);
-        float newWallX = shouldMoveWall ? Camera.main.transform.position.x + xBounds * 3 : (random + (wallPrefab.transform.GetComponent<Renderer>().bounds.size.x * scale / 2));
+        float newWallLeftX = Random.Range(lastWallX + 3, lastWallX - lastWallSize + xBounds - wallPrefab.transform.GetComponent<Renderer>().bounds.size.x * scale);
+        float newWallX = shouldMoveWall ? Camera.main.transform.position.x + xBounds * 3 : (newWallLeftX + (wallPrefab.transform.GetComponent<Renderer>().bounds.size.x * scale / 2));
 
         wallStartPos = new Vector3(newWallX, wallPrefab.transform.position.y, wallPrefab.transform.position.z);
         lastWall = Instantiate(wallPrefab, wallStartPos, Quaternion.identity);
@@ -131,15 +131,15 @@ public class PenguinHeroScript : MonoBehaviour
 
         previousWallX = lastWallX;
         stickNewX = lastWallX - 0.05f;
-        lastWallX = random + lastWall.transform.GetComponent<Renderer>().bounds.size.x;
+        lastWallX = newWallLeftX + lastWall.transform.GetComponent<Renderer>().bounds.size.x;
         lastWallSize = lastWall.transform.GetComponent<Renderer>().bounds.size.x;
         wallCounter++;
     }
 
     public void CreateDiamond(float startingX, float endingX, string objectName)
     {
-        float random = Random.Range(startingX, endingX);
-        Vector3 spawnDiamondPos = new Vector3(random, diamondPrefab.transform.position.y, diamondPrefab.transform.position.z);
+        float diamondX = Random.Range(startingX, endingX);
+        Vector3 spawnDiamondPos = new Vector3(diamondX, diamondPrefab.transform.position.y, diamondPrefab.transform.position.z);
         Instantiate(diamondPrefab, spawnDiamondPos, Quaternion.identity);
         nextDiamond += Random.Range(1, 4);
     }

@@ -32,12 +32,12 @@ public class ScrollingScript : MonoBehaviour
         {
             Transform lastChild = backgroundPart.LastOrDefault();
 
-            float lastChildSize = isHorizontal ? lastChild.transform.position.x : lastChild.transform.position.y;
+            float lastChildPos = isHorizontal ? lastChild.transform.position.x : lastChild.transform.position.y;
 
-            float distanceCameraChild = isHorizontal ? Camera.main.transform.position.x : Camera.main.transform.position.y;
-            float distanceCameraChild2 = isHorizontal ? firstChild.transform.position.x : firstChild.transform.position.y;
+            float cameraPos = isHorizontal ? Camera.main.transform.position.x : Camera.main.transform.position.y;
+            float firstChildPos = isHorizontal ? firstChild.transform.position.x : firstChild.transform.position.y;
 
-            if (lastChildSize <= distanceCameraChild)
+            if (lastChildPos <= cameraPos)
             {
                 Vector3 lastPosition = lastChild.transform.position;
                 Vector3 lastSize = (lastChild.GetComponent<Renderer>().bounds.max - lastChild.GetComponent<Renderer>().bounds.min);
@@ -54,7 +54,7 @@ public class ScrollingScript : MonoBehaviour
                 backgroundPart.Remove(firstChild);
                 backgroundPart.Add(firstChild);
             }
-            else if (distanceCameraChild2 > distanceCameraChild)
+            else if (firstChildPos > cameraPos)
             {
                 Vector3 firstPosition = firstChild.transform.position;
                 Vector3 firstSize = (firstChild.GetComponent<Renderer>().bounds.max - firstChild.GetComponent<Renderer>().bounds.min);

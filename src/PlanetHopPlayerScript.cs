@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class PlanetHopPlayerScript : MonoBehaviour {
     private PlanetHopGameScript gameScript;
-    private int n0 = 0;
+    private int landingCount = 0;
     private bool firstLanding = true;
 
     [HideInInspector]
@@ -46,7 +46,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
 
             Invoke("CheckDistance", 0.1f);
 
-            if (n0 > 0) {
+            if (landingCount > 0) {
                 transform.rotation = Quaternion.Euler(0, 0, 180 - rz);
                 smoke1.Play();
                 smoke2.Play();
@@ -63,7 +63,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
                 StartCoroutine(gameScript.MoveCamera());
                 gameScript.AddScore(100);
             }
-            n0++;
+            landingCount++;
         } else if (other.gameObject == gameScript.currentPlanet) {
             gameScript.landingTime = Time.time;
             if (gameScript.landingTime - gameScript.launchTime > 0.5f) {
@@ -145,8 +145,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
         }
     }
     IEnumerator RotatePlayer() {
-        float p = 180 - rotationAngle;
-        Quaternion end = Quaternion.Euler(0, 0, p);
+        Quaternion end = Quaternion.Euler(0, 0, 180 - rotationAngle);
         while (Quaternion.Angle(transform.rotation, end) > 0f) {
             transform.rotation = Quaternion.RotateTowards(transform.rotation, end, 24f);
             yield return Time.deltaTime;

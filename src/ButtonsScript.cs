@@ -68,8 +68,7 @@ public class ButtonsScript : MonoBehaviour
 
 			if (mouseUpObject != null && mouseUpObject == mouseDownObject)
 			{
-				string str = mouseUpObject.name;
-				switch (str)
+				switch (mouseUpObject.name)
 				{
 					case "PlayButton":
 						StartCoroutine(StartGame());

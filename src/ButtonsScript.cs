@@ -130,10 +130,10 @@ public class ButtonsScript : MonoBehaviour
 		}
 	}
 
-	public GameObject RaycastFunction(Vector3 v)
+	public GameObject RaycastFunction(Vector3 screenPoint)
 	{
 		RaycastHit hit;
-		if (Physics.Raycast(Camera.main.ScreenPointToRay(v), out hit, 500f))
+		if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPoint), out hit, 500f))
 		{
 			return hit.transform.gameObject;
 		}

@@ -76,9 +76,9 @@ public class CrossPromotion : MonoBehaviour
     {
         if (!this.timerExpired)
         {
-            if ((double)this.timerTime > 0.0)
+            if (this.timerTime > 0.0)
                 this.timerTime -= Time.deltaTime;
-            if ((double)this.timerTime <= 0.0)
+            if (this.timerTime <= 0.0)
                 this.timerExpired = true;
         }
     }

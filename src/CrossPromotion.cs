@@ -131,20 +131,20 @@ public class CrossPromotion : MonoBehaviour
                 xmlDocument.XmlResolver = null;
                 xmlDocument.LoadXml(workAsset);
 
-                XmlNodeList genreNodeList = xmlDocument.SelectNodes("/xml/app");
+                XmlNodeList appNodeList = xmlDocument.SelectNodes("/xml/app");
 
-                foreach (XmlNode av in genreNodeList)
+                foreach (XmlNode appNode in appNodeList)
                 {
-                    if (av.SelectSingleNode("link").InnerText.Contains(GlobalVariables.applicationID))
+                    if (appNode.SelectSingleNode("link").InnerText.Contains(GlobalVariables.applicationID))
                     {
                         // Igrica se preskace jer je to ova sto je pokrenuta.
                     }
                     else
                     {
-                        GameOfferWall AppForPromotion = new GameOfferWall { appName = av.SelectSingleNode("name").InnerText };
-                        AppForPromotion.appLink = av.SelectSingleNode("link").InnerText;
+                        GameOfferWall AppForPromotion = new GameOfferWall { appName = appNode.SelectSingleNode("name").InnerText };
+                        AppForPromotion.appLink = appNode.SelectSingleNode("link").InnerText;
 
-                        string iconTexName = "https://www.crosspromo.example/content/CrossPromotionUnity/Android/icons/" + av.SelectSingleNode("icon").InnerText + ".png";
+                        string iconTexName = "https://www.crosspromo.example/content/CrossPromotionUnity/Android/icons/" + appNode.SelectSingleNode("icon").InnerText + ".png";
                         Debug.Log(iconTexName);
                         WWW iconTex = new WWW(Uri.EscapeUriString(iconTexName));
                         SetTimer();
@@ -281,16 +281,16 @@ public class CrossPromotion : MonoBehaviour
     }
 
 
-    public void InitializeOfferWall(Transform obj)
+    public void InitializeOfferWall(Transform canvas)
     {
         if (hasData)
         {
             for (int i = 0; i < ListGamesOfferWall.Count; i++)
             {
-                Debug.Log("Ima " +obj.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetChild(1).name);
-                obj.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetChild(1).GetComponent<RawImage>().texture = ListGamesOfferWall[i].appIcon;
-                obj.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetChild(2).GetComponent<Text>().text = ListGamesOfferWall[i].appName;
-                obj.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetComponent<OfferWallLink>().appLink = ListGamesOfferWall[i].appLink;
+                Debug.Log("Ima " +canvas.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetChild(1).name);
+                canvas.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetChild(1).GetComponent<RawImage>().texture = ListGamesOfferWall[i].appIcon;
+                canvas.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetChild(2).GetComponent<Text>().text = ListGamesOfferWall[i].appName;
+                canvas.Find("PopUps/PopUpCrossPromotionOfferWall/AnimationHolder/Body/ContentHolder/ContentBg/ScrollView").transform.GetChild(i).GetComponent<OfferWallLink>().appLink = ListGamesOfferWall[i].appLink;
             }
         }
     }

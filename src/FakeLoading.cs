@@ -72,7 +72,7 @@ public class FakeLoading : MonoBehaviour
 				// the resume branch starts a real-time coroutine instead.
 				if (Time.timeScale == 1f)
 				{
-					base.Invoke("DisableFakeLoadingPopup", (float)FakeLoading.fakeLoadingRemovalTimer);
+					base.Invoke("DisableFakeLoadingPopup", FakeLoading.fakeLoadingRemovalTimer);
 				}
 			}
 		}
@@ -90,7 +90,7 @@ public class FakeLoading : MonoBehaviour
 	private IEnumerator RemoveTimerWithZeroTimeScale()
 	{
 		float pauseTime = Time.realtimeSinceStartup;
-		float desiredSeconds = pauseTime + (float)FakeLoading.fakeLoadingRemovalTimer;
+		float desiredSeconds = pauseTime + FakeLoading.fakeLoadingRemovalTimer;
 		// This waits on realtimeSinceStartup, which keeps advancing whatever the time scale is.
 		while (Time.realtimeSinceStartup < desiredSeconds)
 		{

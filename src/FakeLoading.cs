@@ -40,11 +40,11 @@ public class FakeLoading : MonoBehaviour
 		// new scene's main camera.
 		if (base.transform.GetChild(0).GetChild(0).position.z != Camera.main.transform.position.z + 1f)
 		{
-			Transform child = base.transform.GetChild(0).GetChild(0);
-			Transform child2 = base.transform.GetChild(0).GetChild(1);
+			Transform firstChild = base.transform.GetChild(0).GetChild(0);
+			Transform secondChild = base.transform.GetChild(0).GetChild(1);
 			Vector3 position = new Vector3(0f, 0f, Camera.main.transform.position.z + 1f);
-			child2.position = position;
-			child.position = position;
+			secondChild.position = position;
+			firstChild.position = position;
 		}
 	}
 

@@ -130,11 +130,11 @@ public class Timer : MonoBehaviour
 		}
 		else
 		{
-			Color color2 = base.GetComponent<Text>().color;
-			color2.r = 1f;
-			color2.g = 1f;
-			color2.b = 1f;
-			base.GetComponent<Text>().color = color2;
+			Color color = base.GetComponent<Text>().color;
+			color.r = 1f;
+			color.g = 1f;
+			color.b = 1f;
+			base.GetComponent<Text>().color = color;
 		}
 		if (this.seconds <= 0f)
 		{

@@ -53,7 +53,7 @@ public class MiniGames10Tests
 		Assert.Equal("", Game.Do("send \"" + path + "\" OnCollisionEnter2D \"" + other + "\""));
 	}
 
-	// ---- H7 Fruit ----
+	// ---- Fruit ----
 
 	[Fact]
 	public void FruitRisesFallsScoresBanksAndABombEndsTheGame()
@@ -174,7 +174,7 @@ public class MiniGames10Tests
 		Assert.Equal(coins, Text("Coins"));
 	}
 
-	// ---- H8 Owl ----
+	// ---- Owl ----
 
 	[Fact]
 	public void OwlJumpsLandsOnTheNextFloorScoresAndAMissedJumpFallsOnTheLowerSpikes()
@@ -222,7 +222,7 @@ public class MiniGames10Tests
 		Assert.Equal(11 * 2.5f * 7.81f * Time.fixedDeltaTime, Game.Find("Owl").GetComponent<Rigidbody2D>().velocity.y, 3);
 	}
 
-	// ---- H9 Penguin evade ----
+	// ---- Penguin evade ----
 
 	[Fact]
 	public void DraggingClimbsScoresTheHeightAndAnObstacleEndsTheGame()
@@ -283,7 +283,7 @@ public class MiniGames10Tests
 		Assert.Equal("4", Text("Coins"));
 	}
 
-	// ---- H11 Planet hop ----
+	// ---- Planet hop ----
 
 	/// <summary>The pet, on its planet or flying.</summary>
 	static GameObject Hopper() { return EngineLoop.AllObjects().First(g => g.name == "Player"); }

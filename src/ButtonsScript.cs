@@ -68,8 +68,7 @@ public class ButtonsScript : MonoBehaviour
 
 			if (mouseUpObject != null && mouseUpObject == mouseDownObject)
 			{
-				string str = mouseUpObject.name;
-				switch (str)
+				switch (mouseUpObject.name)
 				{
 					case "PlayButton":
 						StartCoroutine(StartGame());
@@ -131,10 +130,10 @@ public class ButtonsScript : MonoBehaviour
 		}
 	}
 
-	public GameObject RaycastFunction(Vector3 v)
+	public GameObject RaycastFunction(Vector3 screenPoint)
 	{
 		RaycastHit hit;
-		if (Physics.Raycast(Camera.main.ScreenPointToRay(v), out hit, 500f))
+		if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPoint), out hit, 500f))
 		{
 			return hit.transform.gameObject;
 		}

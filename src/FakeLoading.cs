@@ -40,11 +40,11 @@ public class FakeLoading : MonoBehaviour
 		// new scene's main camera.
 		if (base.transform.GetChild(0).GetChild(0).position.z != Camera.main.transform.position.z + 1f)
 		{
-			Transform child = base.transform.GetChild(0).GetChild(0);
-			Transform child2 = base.transform.GetChild(0).GetChild(1);
+			Transform firstChild = base.transform.GetChild(0).GetChild(0);
+			Transform secondChild = base.transform.GetChild(0).GetChild(1);
 			Vector3 position = new Vector3(0f, 0f, Camera.main.transform.position.z + 1f);
-			child2.position = position;
-			child.position = position;
+			secondChild.position = position;
+			firstChild.position = position;
 		}
 	}
 
@@ -72,7 +72,7 @@ public class FakeLoading : MonoBehaviour
 				// the resume branch starts a real-time coroutine instead.
 				if (Time.timeScale == 1f)
 				{
-					base.Invoke("DisableFakeLoadingPopup", (float)FakeLoading.fakeLoadingRemovalTimer);
+					base.Invoke("DisableFakeLoadingPopup", FakeLoading.fakeLoadingRemovalTimer);
 				}
 			}
 		}
@@ -90,7 +90,7 @@ public class FakeLoading : MonoBehaviour
 	private IEnumerator RemoveTimerWithZeroTimeScale()
 	{
 		float pauseTime = Time.realtimeSinceStartup;
-		float desiredSeconds = pauseTime + (float)FakeLoading.fakeLoadingRemovalTimer;
+		float desiredSeconds = pauseTime + FakeLoading.fakeLoadingRemovalTimer;
 		// This waits on realtimeSinceStartup, which keeps advancing whatever the time scale is.
 		while (Time.realtimeSinceStartup < desiredSeconds)
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MiniGames10Tests
+public class FruitOwlEvadeAndPlanetHopTests
 {
 	const string Ui = "Canvas/UI/TimerLifeBg/InterfaceBg/", PopUp = "Canvas/PopUps/PopUpGameOverPortrait";
 

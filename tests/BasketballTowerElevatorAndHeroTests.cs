@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MiniGames9Tests
+public class BasketballTowerElevatorAndHeroTests
 {
 	const string Ui = "Canvas/UI/TimerLifeBg/InterfaceBg/";
 

@@ -31,7 +31,7 @@ public class Splash : MonoBehaviour {
         // throws.
         progressBar = GameObject.Find("ProgressBarFill").GetComponent<Image>();
 
-        Invoke("AE", 0.5f);
+        Invoke("StartLoadingScene", 0.5f);
     }
 
     IEnumerator LoadScene1() {
@@ -41,7 +41,7 @@ public class Splash : MonoBehaviour {
         yield return progress;
     }
 
-    void AE() {
+    void StartLoadingScene() {
         StartCoroutine(LoadScene());
     }
 
